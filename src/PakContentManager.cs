@@ -84,7 +84,7 @@ namespace JimmyVsZombies
                     entryFile = entryFile.Remove(entryFile.Length - 4, 4);
                 // Builds the entry's folder path with forward slashes and a trailing slash, so the
                 // directory argument must match exactly, for example "Textures/Effects/".
-                string[] seperaedNames = entryFile.Split('\\');
+                string[] seperaedNames = entryFile.Split('\\', '/');
                 string temp = "";
                 for (int i = 0; i < seperaedNames.Length - 1; i++)
                 {
