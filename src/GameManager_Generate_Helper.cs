@@ -18,28 +18,29 @@ namespace JimmyVsZombies
         {
             if (!player[P].NoSpawn && (float)player[P].fZombieEnergy >= EnergyPrice(World)[Choice])
             {
+                int iSens = X > player[3 - P].X ? -1 : 1; // faces the human player, as choice 8 does
                 if (Choice == 0)
                 {
-                    GenerateBasicZombies(X);
+                    GenerateBasicZombies(X, 0, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 1)
                 {
                     // Choice 1 spawns three zombies spread 20 pixels apart around X; choice 5
                     // below spreads five across plus or minus 40.
-                    GenerateBasicZombies(X);
-                    GenerateBasicZombies(X+20);
-                    GenerateBasicZombies(X-20);
+                    GenerateBasicZombies(X, 0, iSens);
+                    GenerateBasicZombies(X+20, 0, iSens);
+                    GenerateBasicZombies(X-20, 0, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 2)
                 {
-                    GenerateCrawlerZombies(X);
+                    GenerateCrawlerZombies(X, 0, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 3)
                 {
-                    GenerateBat(X, Y);
+                    GenerateBat(X, Y, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 4)
@@ -49,27 +50,27 @@ namespace JimmyVsZombies
                     // as fresh as the last count.
                     if (ActiveTombs < 3)
                     {
-                        GenerateTomb(X);
+                        GenerateTomb(X, 0);
                         player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                     }
                 }
                 else if (Choice == 5)
                 {
-                    GenerateBasicZombies(X);
-                    GenerateBasicZombies(X + 20);
-                    GenerateBasicZombies(X + 40);
-                    GenerateBasicZombies(X - 20);
-                    GenerateBasicZombies(X - 40);
+                    GenerateBasicZombies(X, 0, iSens);
+                    GenerateBasicZombies(X + 20, 0, iSens);
+                    GenerateBasicZombies(X + 40, 0, iSens);
+                    GenerateBasicZombies(X - 20, 0, iSens);
+                    GenerateBasicZombies(X - 40, 0, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 6)
                 {
-                    GenerateShieldZombies(X, Y);
+                    GenerateShieldZombies(X, Y, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 7)
                 {
-                    GenerateBat_Spitter(X);
+                    GenerateBat_Spitter(X, Y, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 8)
@@ -102,7 +103,7 @@ namespace JimmyVsZombies
                 }
                 else if (Choice == 9)
                 {
-                    GenerateZombie_Spitter(X);
+                    GenerateZombie_Spitter(X, 0, iSens);
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
             }
@@ -547,7 +548,7 @@ namespace JimmyVsZombies
                         else
                             if (occludersAndEnemies[iEnemy].BulletsType == 3)
                             {
-                                GenerateBasicZombies((int)occludersAndEnemies[iEnemy].X);
+                                GenerateBasicZombies((int)occludersAndEnemies[iEnemy].X, 0, X > occludersAndEnemies[iEnemy].X ? 1 : -1);
                             }
                     // IsFiring is cleared after each handled shot, so one firing request produces
                     // one action.

@@ -18,6 +18,7 @@ namespace JimmyVsZombies
 
         public int EndGameVersusTimer = 0;
 
+        public static int DefaultEndTextsY = 720; // end texts and credits start just below the 720-high frame
         public int YEndTexts = DefaultEndTextsY;
 
 
