@@ -527,6 +527,9 @@ namespace JimmyVsZombies
                 GenerateHardBoxes (backgroundManager.CurrentBackground.Width-35, 0);
             }else if(WorldNbr == 6){
                 countDownGame = false;
+                if (GameMode == 2) {
+                    countDownGame = true;
+                }
                 MultiPlansGame = false;
                 maxWaveNbr = 9;
                 if (RushMode)

@@ -164,7 +164,6 @@ namespace JimmyVsZombies
             }
 
             BigZoomingText.Draw(spriteBatch, UIWidth, UIHeight);
-            achievementPopUp.Draw(spriteBatch, UIZeroPlace[0], UIHeight - YplaceUI[0]);
         }
 
         /// <summary>

@@ -7,7 +7,8 @@ namespace JimmyVsZombies
 {
     /// <summary>
     /// Studio logo shown once the game is loaded: it fades in, stays, fades out, and then the
-    /// title screen opens. A, B or Start on any pad skips it.
+    /// title screen opens. A, B or Start on any pad skips it when let go, so the title does not
+    /// take the same Start press.
     /// </summary>
     public class IntroAnimation
     {
@@ -15,6 +16,7 @@ namespace JimmyVsZombies
         public float Timer = 0;
         public float FadeTime = 1.0f;
         public float ShowTime = 1.5f;
+        public bool SkipHeld = false;
 
         public IntroAnimation(JimmyVsZombies game)
         {
@@ -32,14 +34,16 @@ namespace JimmyVsZombies
             {
                 Timer += (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-                bool skip = false;
+                bool pressed = false;
                 for (int i = 1; i < 5; i++)
                 {
                     if (ctrlMgr.OKButton_IsPressed(i) || ctrlMgr.MineButton_IsPressed(i) || ctrlMgr.StartMenu_IsPressed(i))
                     {
-                        skip = true;
+                        pressed = true;
                     }
                 }
+                bool skip = SkipHeld && !pressed;
+                SkipHeld = pressed;
 
                 if (skip || Timer >= FadeTime * 2 + ShowTime)
                 {

@@ -261,6 +261,8 @@ namespace JimmyVsZombies
                 }
                 menuManager.DrawMenus(this, spriteBatch, gameTime, gameState, savesAndAchievements, gameManager, soundManager, graphics, FlashBackgroundFX, UIWidth, UIHeight);
                 savesAndAchievements.floppyDiskAnim.Draw(spriteBatch, t2dFloppyDisk, UIWidth, UIHeight);
+                // Over every screen, so an award won as a game ends is seen on the result screen too.
+                gameManager.gameUI.achievementPopUp.Draw(spriteBatch, gameManager.gameUI.UIZeroPlace[0], UIHeight - gameManager.gameUI.YplaceUI[0]);
 
 
                 spriteBatch.End();

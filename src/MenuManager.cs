@@ -493,6 +493,14 @@ namespace JimmyVsZombies
                     Lines[i].Selected = Color.White;
                 }
 
+                // DefaultConfig is worked out before Lines[1] is labelled from it.
+                if (!gameManager.EnableInterlace && soundManager.SoundVolume == soundManager.DefaultSoundVolume && soundManager.MusicVolume == soundManager.DefaultMusicVolume)
+                {
+                    gameManager.DefaultConfig = true;
+
+                }
+                else gameManager.DefaultConfig = false;
+
                 Lines[0].Str = "";
                 if (gameManager.DefaultConfig)
                 {
@@ -541,16 +549,6 @@ namespace JimmyVsZombies
                 // to display.
                 MusicVolumeState = soundManager.MusicVolumeChoice;
                 SoundVolumeState = soundManager.SoundVolumeChoice;
-
-                // DefaultConfig is worked out here, after Lines[1] has already been labelled from
-                // its old value. The "Default Settings" label therefore shows the state from
-                // before this call and catches up on the next call.
-                if (!gameManager.EnableInterlace && soundManager.SoundVolume == soundManager.DefaultSoundVolume && soundManager.MusicVolume == soundManager.DefaultMusicVolume)
-                {
-                    gameManager.DefaultConfig = true;
-
-                }
-                else gameManager.DefaultConfig = false;
             }
             else if (gameState.State == gameState.Screen_Resolutions)
             {

@@ -53,7 +53,7 @@ namespace JimmyVsZombies
         public string GoldText = "0 Gold";
 
         public int MaxTimeAlive = 0;
-        public string sMaxTimeAlive = "0 Seconds";
+        public string sMaxTimeAlive = "0";
         public string sMaxTimePlayer = "";
 
         public int TotalZombiesKilled = 0;

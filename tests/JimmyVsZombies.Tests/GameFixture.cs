@@ -49,6 +49,7 @@ namespace JimmyVsZombies.Tests
             {
                 total += frame;
                 GameTime gameTime = new GameTime(total, frame);
+                FrameworkDispatcher.Update();
                 update.Invoke(Game, new object[] { gameTime });
                 if (i % 10 == 0)
                     draw.Invoke(Game, new object[] { gameTime });

@@ -16,8 +16,16 @@ namespace JimmyVsZombies.Tests
         [Fact]
         public void StartsThroughLoadingAndIntroToTitle()
         {
+            IntroAnimation intro = f.Get<IntroAnimation>("introAnimation");
+            f.GameState.State = f.GameState.Intro;
+            intro.Timer = 0;
+            f.Frames(200);
             Assert.Equal(f.GameState.Intro, f.GameState.State);
-            f.Frames(400);
+            f.Frames(60);
+            Assert.Equal(f.GameState.Main_Title, f.GameState.State);
+            f.GameState.State = f.GameState.Intro;
+            intro.Timer = 0;
+            f.Press(Keys.Enter);
             Assert.Equal(f.GameState.Main_Title, f.GameState.State);
         }
     }

@@ -1,0 +1,336 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Xunit;
+
+namespace JimmyVsZombies.Tests
+{
+    [Collection("Game")]
+    public class SaveAndShopTests
+    {
+        GameFixture f;
+        GameState gs;
+        GameManager gm;
+        SoundManager sm;
+
+        public SaveAndShopTests(GameFixture fixture)
+        {
+            f = fixture;
+            gs = f.GameState;
+            gm = f.GameManager;
+            sm = f.Get<SoundManager>("soundManager");
+        }
+
+        // Title -> Start chooses the save device, as the game does, if none is ready yet.
+        void Device()
+        {
+            if (f.Saves.SaveDevice == null || !f.Saves.SaveDevice.IsReady)
+            {
+                gs.State = gs.Main_Title;
+                f.Frames(15);
+                f.Press(Keys.Enter);
+            }
+        }
+
+        // A solo arcade game joined and started with pad One.
+        void StartSolo()
+        {
+            gm.RushMode = gm.ExtremeDifficulty = gm.GrannyUnleashed = false;
+            gm.player[1].IsActive = gm.player[2].IsActive = false;
+            gs.State = gs.Arcade_Game_Menu;
+            f.Frames(15);
+            f.Press(Keys.Space);
+            f.Press(Keys.Space);
+            Assert.Equal(gs.In_Game, gs.State);
+        }
+
+        // Puts back the values a test changed and writes the files again from them.
+        void Restore(int gold, bool[] achievements)
+        {
+            f.Saves.Gold = gold;
+            Array.Copy(achievements, f.Saves.Achievements, achievements.Length);
+            f.Saves.Save(gm, gs, sm);
+        }
+
+        static string[] Rows(SavesAndAchievements s)
+        {
+            WorldScore[][] tables = { s.worldScores, s.RushWorldScores, s.EXworldScores, s.EXRushWorldScores, s.GrannyWorldScores };
+            return tables.SelectMany(t => t.Select(w => w.BestScore + "|" + w.BestPlayer + "|" + w.TotalZombiesKilled)).ToArray();
+        }
+
+        [Fact]
+        public void PauseResumesOpensShopAndOptionsAndQuitsToMenuWithScoresSaved()
+        {
+            Device();
+            StartSolo();
+            f.Press(Keys.Enter);
+            Assert.Equal(gs.Pause, gs.State);
+            f.Press(Keys.Space);
+            Assert.Equal(gs.In_Game, gs.State);
+            f.Frames(20);
+            f.Press(Keys.Enter);
+            f.Press(Keys.Down);
+            f.Press(Keys.Space);
+            Assert.Equal(gs.Shop, gs.State);
+            f.Press(Keys.X);
+            Assert.Equal(gs.Pause, gs.State);
+            f.Press(Keys.Down);
+            f.Press(Keys.Down);
+            f.Press(Keys.Space);
+            Assert.Equal(gs.Options, gs.State);
+            f.Press(Keys.X);
+            Assert.Equal(gs.Pause, gs.State);
+
+            int score = f.Saves.worldScores[0].BestScore + 1;
+            gm.player[1].Score = score;
+            f.Press(Keys.Down);
+            f.Press(Keys.Down);
+            f.Press(Keys.Down);
+            f.Press(Keys.Space);
+            Assert.Equal(gs.Main_Menu, gs.State);
+            Assert.Equal(score, f.Saves.worldScores[0].BestScore);
+            string scores = Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), f.Saves.containerName, f.Saves.fileName_scores);
+            Assert.Equal(score.ToString(), File.ReadLines(scores).First());
+        }
+
+        [Fact]
+        public void ShopFromTheMainMenuBuysAnUpgradeWhenTrialIsOff()
+        {
+            Device();
+            Guide.SimulateTrialMode = false;
+            try
+            {
+                gs.State = gs.Main_Menu;
+                gs.Choice = 1;
+                f.Frames(15);
+                f.Press(Keys.Down);
+                f.Press(Keys.Space);
+                Assert.Equal(gs.Shop, gs.State);
+                f.Saves.ShopUpgrade[6] = f.Saves.ShopUpgradeIsActivated[6] = false;
+                f.Saves.Gold = 800000;
+                f.Press(Keys.Right);
+                f.Press(Keys.Space);
+                Assert.True(f.Saves.ShopUpgrade[6] && f.Saves.ShopUpgradeIsActivated[6]);
+                Assert.Equal(50000, f.Saves.Gold);
+                Assert.Equal("Gold : 50000", f.Saves.GoldText);
+                f.Press(Keys.X);
+                Assert.Equal(gs.Main_Menu, gs.State);
+            }
+            finally
+            {
+                f.Saves.ShopUpgrade[6] = f.Saves.ShopUpgradeIsActivated[6] = false;
+                Guide.SimulateTrialMode = true;
+            }
+        }
+
+        [Fact]
+        public void GameOverSavesAndTheNextStartLoadsItBack()
+        {
+            Device();
+            SavesAndAchievements saves = f.Saves;
+            bool[] achievements = (bool[])saves.Achievements.Clone();
+            int gold = saves.Gold, music = sm.MusicVolumeChoice;
+            FieldInfo field = typeof(JimmyVsZombies).GetField("savesAndAchievements", BindingFlags.NonPublic | BindingFlags.Instance);
+            SavesAndAchievements next = new SavesAndAchievements();
+            try
+            {
+                StartSolo();
+                saves.Gold = 4242;
+                saves.Achievements[3] = true;
+                sm.setMusicVolume(2);
+                int score = saves.worldScores[0].BestScore + 1;
+                gm.player[1].Score = score;
+                gm.player[1].GetDamage(-1000);
+                f.Frames(5);
+                Assert.Equal(gs.Game_Over, gs.State);
+
+                sm.setMusicVolume(music == 2 ? 3 : music);
+                field.SetValue(f.Game, next);
+                gs.State = gs.Main_Title;
+                f.Frames(15);
+                f.Press(Keys.Enter);
+                f.Press(Keys.Space);
+                Assert.True(next.LoadedOnce);
+                Assert.Equal(4242, next.Gold);
+                Assert.True(next.Achievements[3]);
+                Assert.Equal(score, next.worldScores[0].BestScore);
+                Assert.Equal(2, sm.MusicVolumeChoice);
+            }
+            finally
+            {
+                field.SetValue(f.Game, saves);
+                sm.setMusicVolume(music);
+                Restore(gold, achievements);
+            }
+        }
+
+        [Fact]
+        public void MusicFollowsTheWorldAndPauseAndSoundEffectsPlay()
+        {
+            StartSolo();
+            Assert.Equal(MediaState.Playing, MediaPlayer.State);
+            Assert.Same(sm.Tracks[1], MediaPlayer.Queue.ActiveSong);
+            Assert.Equal(SoundState.Playing, sm.Rain.State);
+            f.Press(Keys.Enter);
+            Assert.Equal(MediaState.Paused, MediaPlayer.State);
+            Assert.Equal(SoundState.Paused, sm.Rain.State);
+            f.Press(Keys.Space);
+            Assert.Equal(MediaState.Playing, MediaPlayer.State);
+            Assert.Equal(SoundState.Playing, sm.Rain.State);
+
+            gm.StartNewGame(2, true);
+            f.Frames(1);
+            Assert.Same(sm.Tracks[2], MediaPlayer.Queue.ActiveSong);
+            gm.player[1].GetDamage(-1000);
+            f.Frames(5);
+            Assert.Equal(MediaState.Stopped, MediaPlayer.State);
+            Assert.Equal(SoundState.Playing, sm.GameOver.State);
+        }
+
+        [Fact]
+        public void APadDisconnectingPausesASoloGame()
+        {
+            StartSolo();
+            gm.player[1].gamePad = 3;
+            f.Frames(2);
+            Assert.Equal(gs.Pause, gs.State);
+        }
+
+        [Fact]
+        public void ShopRefusesInTrialOrWithTooLittleGoldAndTogglesWhatIsOwned()
+        {
+            SavesAndAchievements s = f.Saves;
+            int gold = s.Gold;
+            gs.State = gs.Shop;
+            gs.Choice = 1;
+            s.ShopUpgrade[0] = s.ShopUpgradeIsActivated[0] = false;
+            s.Gold = 750000;
+            f.Frames(15);
+            f.Press(Keys.Space);
+            Assert.False(s.ShopUpgrade[0]);
+            Assert.Equal(750000, s.Gold);
+
+            Guide.SimulateTrialMode = false;
+            try
+            {
+                s.Gold = 749999;
+                f.Press(Keys.Space);
+                Assert.False(s.ShopUpgrade[0] || s.ShopUpgradeIsActivated[0]);
+                Assert.Equal(749999, s.Gold);
+                s.ShopUpgrade[0] = s.ShopUpgradeIsActivated[0] = true;
+                f.Press(Keys.Space);
+                Assert.True(s.ShopUpgrade[0]);
+                Assert.False(s.ShopUpgradeIsActivated[0]);
+                f.Press(Keys.Space);
+                Assert.True(s.ShopUpgradeIsActivated[0]);
+                Assert.Equal(749999, s.Gold);
+            }
+            finally
+            {
+                Guide.SimulateTrialMode = true;
+                s.ShopUpgrade[0] = s.ShopUpgradeIsActivated[0] = false;
+                s.Gold = gold;
+            }
+        }
+
+        [Fact]
+        public void AnAwardUnlocksOnceWithAPopUpAndIsSaved()
+        {
+            Device();
+            SavesAndAchievements s = f.Saves;
+            bool[] achievements = (bool[])s.Achievements.Clone();
+            int gold = s.Gold;
+            AchievementPopUp popUp = gm.gameUI.achievementPopUp;
+            try
+            {
+                StartSolo();
+                s.Achievements[5] = s.Achievements[6] = true;
+                s.Achievements[10] = false;
+                s.Gold = 1000000;
+                popUp.Reset();
+                f.Frames(2);
+                Assert.True(s.Achievements[10]);
+                Assert.True(popUp.IsActive);
+                Assert.Equal("Businessman", popUp.Title);
+                popUp.Reset();
+                f.Frames(2);
+                Assert.False(popUp.IsActive);
+
+                gm.player[1].GetDamage(-1000);
+                f.Frames(5);
+                SavesAndAchievements next = new SavesAndAchievements();
+                next.SaveDevice = s.SaveDevice;
+                next.LoadGame(gm, gs, sm, f.Game.graphics);
+                Assert.True(next.Achievements[10]);
+            }
+            finally
+            {
+                Restore(gold, achievements);
+            }
+        }
+
+        [Fact]
+        public void EachSaveFileReadsBackWhatWasWritten()
+        {
+            Device();
+            int music = sm.MusicVolumeChoice, sound = sm.SoundVolumeChoice;
+            bool interlace = gm.EnableInterlace;
+            SavesAndAchievements a = new SavesAndAchievements(), b = new SavesAndAchievements();
+            a.SaveDevice = b.SaveDevice = f.Saves.SaveDevice;
+            a.containerName = b.containerName = "RoundTrip";
+            for (int i = 2; i < a.StageIsUnlocked.Length; i++)
+                a.StageIsUnlocked[i] = i % 2 == 0;
+            for (int i = 0; i < a.Achievements.Length; i++)
+            {
+                a.Achievements[i] = i % 3 == 0;
+                a.ShopUpgrade[i] = i % 2 == 1;
+                a.ShopUpgradeIsActivated[i] = i % 4 == 1;
+            }
+            a.Gold = 98765432;
+            a.MaxTimeAlive = 77;
+            a.sMaxTimeAlive = "77 Seconds";
+            a.sMaxTimePlayer = "Controller 2 (Solo)";
+            a.TotalZombiesKilled = 6543;
+            WorldScore[][] tables = { a.worldScores, a.RushWorldScores, a.EXworldScores, a.EXRushWorldScores, a.GrannyWorldScores };
+            for (int t = 0; t < tables.Length; t++)
+                for (int i = 0; i < tables[t].Length; i++)
+                {
+                    tables[t][i].BestScore = 1000 * t + i + 1;
+                    tables[t][i].BestPlayer = "Player " + t + i;
+                    tables[t][i].TotalZombiesKilled = 100 * t + i;
+                }
+            try
+            {
+                gm.EnableInterlace = true;
+                sm.setMusicVolume(2);
+                sm.setSoundVolume(3);
+                a.Save(gm, gs, sm);
+                gm.EnableInterlace = false;
+                sm.setMusicVolume(6);
+                sm.setSoundVolume(6);
+                b.Load(gm, gs, sm, f.Game.graphics);
+
+                Assert.Equal(a.StageIsUnlocked, b.StageIsUnlocked);
+                Assert.Equal(a.Achievements, b.Achievements);
+                Assert.Equal(a.ShopUpgrade, b.ShopUpgrade);
+                Assert.Equal(a.ShopUpgradeIsActivated, b.ShopUpgradeIsActivated);
+                Assert.Equal(new object[] { 98765432, "Gold : 98765432", 77, "77 Seconds", "Controller 2 (Solo)" }, new object[] { b.Gold, b.GoldText, b.MaxTimeAlive, b.sMaxTimeAlive, b.sMaxTimePlayer });
+                Assert.Equal(6543, b.TotalZombiesKilled);
+                Assert.Equal(Rows(a), Rows(b));
+                Assert.True(gm.EnableInterlace);
+                Assert.Equal(new object[] { 2, 0.2f, 3, 0.45f }, new object[] { sm.MusicVolumeChoice, sm.MusicVolume, sm.SoundVolumeChoice, sm.SoundVolume });
+            }
+            finally
+            {
+                gm.EnableInterlace = interlace;
+                sm.setMusicVolume(music);
+                sm.setSoundVolume(sound);
+            }
+        }
+    }
+}
