@@ -9,9 +9,10 @@ namespace JimmyVsZombies.Tests
 {
     /// <summary>
     /// One real game for all the tests that need one (MonoGame runs one game at a time), started
-    /// as Program does and stepped frame by frame; saves go to a temporary folder.
+    /// as Program does and stepped frame by frame; saves go to a temporary folder. It is left for
+    /// the process to end: disposing it from xunit's thread can hang in Mesa.
     /// </summary>
-    public class GameFixture : IDisposable
+    public class GameFixture
     {
         public JimmyVsZombies Game;
         static MethodInfo update = typeof(Microsoft.Xna.Framework.Game).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -65,11 +66,6 @@ namespace JimmyVsZombies.Tests
             Frames(4);
             GamePad.PressedKeys = new Keys[0];
             Frames(16);
-        }
-
-        public void Dispose()
-        {
-            Game.Dispose();
         }
     }
 

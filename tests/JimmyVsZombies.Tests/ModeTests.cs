@@ -174,6 +174,7 @@ namespace JimmyVsZombies.Tests
             int[] prices = { 5, 12, 8, 10, 40, 20, 25, 30, 50, 20 };
             s.State = s.Main_Menu;
             g.GameMode = 2;
+            g.RushMode = g.ExtremeDifficulty = g.GrannyUnleashed = false;
             g.camera.setDouble();
             g.player[1].IsActive = g.player[2].IsActive = true;
             g.player[1].gamePad = 1;
