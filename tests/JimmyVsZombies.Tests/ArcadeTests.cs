@@ -20,9 +20,7 @@ namespace JimmyVsZombies.Tests
         void ToArcadeMenu()
         {
             f.Saves.ShopUpgradeIsActivated[8] = false;
-            s.State = s.Main_Title;
-            f.Frames(15);
-            f.Press(Keys.Enter);
+            f.ToMainMenu();
             f.Press(Keys.Space);
             f.Press(Keys.Down);
             f.Press(Keys.Space);

@@ -58,6 +58,16 @@ namespace JimmyVsZombies.Tests
         }
 
         /// <summary>
+        /// From the title, Start chooses the save device and opens the main menu.
+        /// </summary>
+        public void ToMainMenu()
+        {
+            GameState.State = GameState.Main_Title;
+            Frames(15);
+            Press(Keys.Enter);
+        }
+
+        /// <summary>
         /// Holds the keys of the keyboard-built pads for a few frames, then lets go.
         /// </summary>
         public void Press(params Keys[] keys)

@@ -24,13 +24,6 @@ namespace JimmyVsZombies.Tests
             return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        void ToMainMenu()
-        {
-            s.State = s.Main_Title;
-            f.Frames(15);
-            f.Press(Keys.Enter);
-        }
-
         void Open(int downs, Keys key = Keys.Space)
         {
             for (int i = 0; i < downs; i++)
@@ -43,7 +36,7 @@ namespace JimmyVsZombies.Tests
         {
             FieldInfo shouldExit = typeof(Microsoft.Xna.Framework.Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance);
             f.Saves.SaveDevice = null;
-            ToMainMenu();
+            f.ToMainMenu();
             Assert.Equal(s.Main_Menu, s.State);
             Assert.True(f.Saves.SaveDevice.IsReady);
             try
@@ -66,7 +59,7 @@ namespace JimmyVsZombies.Tests
             int[] screens = { s.Story_Intro, s.Story_Intro, s.Story_Intro, s.Story_Intro, s.Versus_Game_Menu, s.Bonus_Mission_Menu, s.Granny_Story_Intro };
             bool[] rush = { true, false, true, false, false, false, false };
             bool[] extreme = { false, false, true, true, false, false, false };
-            ToMainMenu();
+            f.ToMainMenu();
             f.Press(Keys.Space);
             for (int i = 0; i < 7; i++)
             {
@@ -84,7 +77,7 @@ namespace JimmyVsZombies.Tests
         [Fact]
         public void StoryAndGrannyIntroPagesGoOnWithAAndSkipWithB()
         {
-            ToMainMenu();
+            f.ToMainMenu();
             f.Press(Keys.Space);
             int[] modes = { 0, 6 };
             int[] pages = { 7, 3 };
@@ -113,7 +106,7 @@ namespace JimmyVsZombies.Tests
         [Fact]
         public void HighscoresTurnFivePagesAndAwardsShowTwoColumns()
         {
-            ToMainMenu();
+            f.ToMainMenu();
             Open(2);
             Assert.Equal(s.Highscores, s.State);
             foreach (int page in new[] { 2, 3, 4, 5, 1 })
@@ -139,7 +132,7 @@ namespace JimmyVsZombies.Tests
         {
             SoundManager sound = f.Get<SoundManager>("soundManager");
             MenuButton[] lines = Private<MenuButton[]>(f.MenuManager, "Lines");
-            ToMainMenu();
+            f.ToMainMenu();
             Open(4);
             f.Press(Keys.Space);
             Assert.Equal("Default Settings : ON", lines[1].Str);
@@ -169,7 +162,7 @@ namespace JimmyVsZombies.Tests
         public void BuyInTrialWithNobodySignedInShowsUnlogged()
         {
             Guide.SimulateTrialMode = true;
-            ToMainMenu();
+            f.ToMainMenu();
             f.Press(Keys.Up);
             f.Press(Keys.Up);
             f.Press(Keys.Space);
@@ -182,7 +175,7 @@ namespace JimmyVsZombies.Tests
         public void VolumesStepThroughSevenLevelsAndWrap()
         {
             SoundManager sound = f.Get<SoundManager>("soundManager");
-            ToMainMenu();
+            f.ToMainMenu();
             Open(4);
             f.Press(Keys.Space);
             Open(2, Keys.Right);
@@ -211,7 +204,7 @@ namespace JimmyVsZombies.Tests
                 foreach (bool trial in new[] { true, false })
                 {
                     Guide.SimulateTrialMode = trial;
-                    ToMainMenu();
+                    f.ToMainMenu();
                     if (File.Exists(file))
                         File.Delete(file);
                     Open(4);

@@ -32,9 +32,7 @@ namespace JimmyVsZombies.Tests
         // From the title to the play menu's entry n (0 to 6), joined with pad One (and Two when asked)
         void Start(int entry, bool skipIntro, params Keys[] joins)
         {
-            s.State = s.Main_Title;
-            f.Frames(15);
-            f.Press(Keys.Enter);
+            f.ToMainMenu();
             f.Press(Keys.Space);
             for (int i = 0; i < entry; i++)
                 f.Press(Keys.Down);

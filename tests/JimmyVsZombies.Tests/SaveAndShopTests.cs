@@ -30,11 +30,7 @@ namespace JimmyVsZombies.Tests
         void Device()
         {
             if (f.Saves.SaveDevice == null || !f.Saves.SaveDevice.IsReady)
-            {
-                gs.State = gs.Main_Title;
-                f.Frames(15);
-                f.Press(Keys.Enter);
-            }
+                f.ToMainMenu();
         }
 
         // A solo arcade game joined and started with pad One.
@@ -151,9 +147,7 @@ namespace JimmyVsZombies.Tests
 
                 sm.setMusicVolume(music == 2 ? 3 : music);
                 field.SetValue(f.Game, next);
-                gs.State = gs.Main_Title;
-                f.Frames(15);
-                f.Press(Keys.Enter);
+                f.ToMainMenu();
                 f.Press(Keys.Space);
                 Assert.True(next.LoadedOnce);
                 Assert.Equal(4242, next.Gold);
