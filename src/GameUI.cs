@@ -33,6 +33,8 @@ namespace JimmyVsZombies
         // Y anchors: [0] top line, [1] bottom line counted from the bottom, [2] line height.
         public int[] YplaceUI = new int[3];
         public string Zkilled = "0";
+        // The HUD's wave line, "" when none is drawn.
+        public string WaveText = "";
         private int iZkilled;
         private int IconSize = 24;
         private int ItemGap = 12;
@@ -119,9 +121,11 @@ namespace JimmyVsZombies
 
             // Middle column: wave, timer, gold and boss life.
             int line = 0;
-            if (gameManager.maxWaveNbr > 0 && gameManager.waveNbr > 0)
+            // The last wave fought is maxWaveNbr - 1; reaching maxWaveNbr opens the exit.
+            WaveText = gameManager.waveNbr > 0 && gameManager.waveNbr < gameManager.maxWaveNbr ? "Wave " + intStrings.StringInt[gameManager.waveNbr] + " / " + intStrings.StringInt[gameManager.maxWaveNbr - 1] : "";
+            if (WaveText != "")
             {
-                DrawCentreLine(line++, "Wave " + intStrings.StringInt[gameManager.waveNbr] + " / " + intStrings.StringInt[gameManager.maxWaveNbr], Color.White);
+                DrawCentreLine(line++, WaveText, Color.White);
             }
             if (gameManager.ShowTimer)
             {

@@ -25,6 +25,7 @@ namespace JimmyVsZombies
         private Texture2D t2dZombieSight;
         private SpawnArrow spawnArrow;
         private SpriteEffects spriteEffect;
+        private JimmyVsZombies game;
 
         public float X;
         public float Y;
@@ -104,6 +105,7 @@ namespace JimmyVsZombies
 
         public Player(JimmyVsZombies game)
         {
+            this.game = game;
             ContentManager content = game.Content;
             this.t2dJimmy = content.Load<Texture2D>(@"Textures\Players\Jimmy");
             this.t2dJimmyCat = content.Load<Texture2D>(@"Textures\Players\JimmyCat");
@@ -265,7 +267,7 @@ namespace JimmyVsZombies
         /// <summary>
         /// Adds iDamage to Life (-1 a hit, +1 a burger), at most MaxLife. A hit is ignored while
         /// repoping; a hit that leaves a life makes the player repop (blinking, untouchable for
-        /// fRepopDelay seconds); the last one kills.
+        /// fRepopDelay seconds) and clears the enemies around it; the last one kills.
         /// </summary>
         public void GetDamage(int iDamage)
         {
@@ -296,6 +298,7 @@ namespace JimmyVsZombies
                     this.IsRepoping = true;
                     this.fRepopTimer = 0f;
                     this.ActivateSpawnArrow();
+                    this.game.gameManager.RespawnContinueExplosion(Array.IndexOf(this.game.gameManager.player, this));
                 }
             }
         }

@@ -66,14 +66,19 @@ namespace JimmyVsZombies.Tests
             Player p = g.player[1];
             f.Saves.StageIsUnlocked[2] = false;
             g.waveNbr = g.maxWaveNbr - 1;
+            f.Frames(10);
+            Assert.Equal("Wave 8 / 8", g.gameUI.WaveText);
             g.ZombiesSpawn = g.ZombiesKilledInWave = g.ZombiesToKillInWave;
             f.Frames(200);
             Assert.Equal(g.maxWaveNbr, g.waveNbr);
             Assert.True(g.Exit.IsActive);
+            Assert.Equal("", g.gameUI.WaveText);
+            p.Score = 700;
             Hold(() => g.World != 1, Keys.Right, Keys.S);
             Assert.Equal(2, g.World);
             Assert.True(f.Saves.StageIsUnlocked[2]);
             Assert.Equal(s.In_Game, s.State);
+            Assert.Equal(new[] { 0, 700 }, new[] { g.waveNbr, p.Score });
 
             g.StartNewGame(8, false);
             g.GenerateNatGun((int)p.X + 150, 0, -1);

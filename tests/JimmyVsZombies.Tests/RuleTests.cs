@@ -87,6 +87,23 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
+        public void AHitThatLeavesALifeClearsTheOrdinaryEnemiesAroundThePlayerAndSparesTheVitalOnes()
+        {
+            GameManager g = InGame(1);
+            Player p = g.player[1];
+            g.GenerateBasicZombies((int)p.X, (int)p.Y, 1);
+            int ordinary = LastEnemy(g);
+            g.GenerateBasicZombies((int)p.X + 150, (int)p.Y, -1);
+            int vital = LastEnemy(g);
+            g.occludersAndEnemies[ordinary].fScale = g.occludersAndEnemies[vital].fScale = 1;
+            g.occludersAndEnemies[vital].IsVital = true;
+            f.Frames(1);
+            Assert.Equal(p.MaxLife - 1, p.Life);
+            Assert.False(g.occludersAndEnemies[ordinary].IsActive);
+            Assert.True(g.occludersAndEnemies[vital].IsActive);
+        }
+
+        [Fact]
         public void ASpecialWeaponFallsBackToTheNormalGunWhenItsAmmoEnds()
         {
             Player p = InGame(1).player[1];
@@ -217,25 +234,6 @@ namespace JimmyVsZombies.Tests
             Assert.False(g.Exit.IsActive || g.goArrow.IsActive || g.objToDefense.IsActive || g.StopCamera || g.BossIsActive);
             Assert.False(g.backgroundManager.IsRaining || g.backgroundManager.IsSpeed);
             Assert.Equal(new[] { 0, 0 }, new[] { g.waveNbr, g.ZombiesKilledInWave });
-        }
-
-        [Fact]
-        public void NextWorldStartsTheNextWorldWithItsStageUnlockedAndThePlayersCarriedOver()
-        {
-            GameManager g = InGame(2);
-            Player p = g.player[1];
-            f.Saves.StageIsUnlocked[3] = false;
-            p.Score = 700;
-            p.iWeaponType = 3;
-            g.waveNbr = 9;
-            g.GenerateBasicZombies(300, 0, 1);
-            g.NextWorld(3);
-            Assert.Equal(3, g.World);
-            Assert.True(f.Saves.StageIsUnlocked[3]);
-            Assert.Equal(s.In_Game, s.State);
-            Assert.Equal(0, g.waveNbr);
-            Assert.Equal(-1, LastEnemy(g));
-            Assert.Equal(new[] { 700, 3 }, new[] { p.Score, p.iWeaponType });
         }
     }
 }
