@@ -14,7 +14,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void StartsThroughLoadingAndIntroToTitle()
+        public void TheIntroPlaysToTheTitleAndStartSkipsIt()
         {
             IntroAnimation intro = f.Get<IntroAnimation>("introAnimation");
             f.GameState.State = f.GameState.Intro;

@@ -128,7 +128,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void OptionsSetDefaultsScanlinesVolumesAndOpenControlsAndCredits()
+        public void OptionsSetDefaultsScanlinesVolumesThatWrapAndOpenControlsAndCredits()
         {
             SoundManager sound = f.Get<SoundManager>("soundManager");
             MenuButton[] lines = Private<MenuButton[]>(f.MenuManager, "Lines");
@@ -140,8 +140,16 @@ namespace JimmyVsZombies.Tests
             Assert.True(f.GameManager.EnableInterlace);
             Assert.Equal("Default Settings : OFF", lines[1].Str);
             Open(1, Keys.Right);
-            Open(1, Keys.Left);
-            Assert.Equal(new[] { 5, 4 }, new[] { sound.MusicVolumeChoice, sound.SoundVolumeChoice });
+            f.Press(Keys.Right);
+            f.Press(Keys.Right);
+            Assert.Equal(new object[] { 0, 0f }, new object[] { sound.MusicVolumeChoice, sound.MusicVolume });
+            f.Press(Keys.Left);
+            Assert.Equal(0.6f, sound.MusicVolume);
+            Open(1, Keys.Right);
+            f.Press(Keys.Right);
+            Assert.Equal(0f, sound.SoundVolume);
+            f.Press(Keys.Left);
+            Assert.Equal(0.9f, sound.SoundVolume);
             for (int i = 0; i < 3; i++)
                 f.Press(Keys.Up);
             f.Press(Keys.Space);
@@ -169,30 +177,6 @@ namespace JimmyVsZombies.Tests
             Assert.Equal(s.Unlogged, s.State);
             f.Press(Keys.Space);
             Assert.Equal(s.Main_Menu, s.State);
-        }
-
-        [Fact]
-        public void VolumesStepThroughSevenLevelsAndWrap()
-        {
-            SoundManager sound = f.Get<SoundManager>("soundManager");
-            f.ToMainMenu();
-            Open(4);
-            f.Press(Keys.Space);
-            Open(2, Keys.Right);
-            f.Press(Keys.Right);
-            f.Press(Keys.Right);
-            Assert.Equal(0, sound.MusicVolumeChoice);
-            Assert.Equal(0f, sound.MusicVolume);
-            f.Press(Keys.Left);
-            Assert.Equal(0.6f, sound.MusicVolume);
-            Open(1, Keys.Right);
-            f.Press(Keys.Right);
-            Assert.Equal(0f, sound.SoundVolume);
-            f.Press(Keys.Left);
-            Assert.Equal(0.9f, sound.SoundVolume);
-            for (int i = 0; i < 3; i++)
-                f.Press(Keys.Up);
-            f.Press(Keys.Space);
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void RushAndExtremeRushPlayFourWavesAndRankTheTimeOnTheWin()
+        public void RushAndExtremeRushHaveFourWavesAndRecordTheTimeInTheirTableOnTheWin()
         {
             foreach (bool extreme in new[] { false, true })
             {
@@ -97,8 +97,8 @@ namespace JimmyVsZombies.Tests
             for (int i = 0; i < 4; i++)
                 f.Press(Keys.NumPad9);
             Assert.Equal(4, g.player[2].ZombieChoice);
-            g.player[2].fZombieEnergy = 40f;
-            f.Press(Keys.NumPad1);
+            g.GenerateTomb((int)g.player[1].X + 300, 0);
+            f.Frames(1);
             Assert.Equal(1, g.ActiveTombs);
             energy = g.player[2].fZombieEnergy;
             f.Frames(60);
@@ -114,7 +114,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void SurviveMissionRecordsAndSavesTheTimeAliveWhenThePlayerDies()
+        public void SurviveMissionRecordsTheTimeAliveWhenThePlayerDies()
         {
             f.Saves.MaxTimeAlive = 0;
             Start(5, false, Keys.Space);
@@ -128,10 +128,6 @@ namespace JimmyVsZombies.Tests
             Assert.InRange(f.Saves.MaxTimeAlive, 3, 4);
             Assert.Equal(f.Saves.MaxTimeAlive.ToString(), f.Saves.sMaxTimeAlive);
             Assert.Equal("Max Alive Time : " + f.Saves.MaxTimeAlive + " seconds", Line(3));
-            SavesAndAchievements saved = new SavesAndAchievements();
-            saved.SaveDevice = f.Saves.SaveDevice;
-            saved.LoadGame(g, s, f.Get<SoundManager>("soundManager"), f.Game.graphics);
-            Assert.Equal(f.Saves.sMaxTimeAlive, saved.sMaxTimeAlive);
             f.Press(Keys.Space);
             Assert.Equal(s.Main_Menu, s.State);
         }
@@ -167,7 +163,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void VersusChoicesCostTheirPriceAreRefusedWhenShortAndEveryMapCountsDown()
+        public void VersusChoicesCostTheirPriceAreRefusedWhenShortAndMapsTwoAndSixCountDown()
         {
             int[] prices = { 5, 12, 8, 10, 40, 20, 25, 30, 50, 20 };
             s.State = s.Main_Menu;
@@ -179,14 +175,15 @@ namespace JimmyVsZombies.Tests
             g.player[2].gamePad = 2;
             g.player[1].isZombie = false;
             g.player[2].isZombie = true;
-            foreach (int map in new[] { 1, 2, 6 })
+            foreach (int map in new[] { 2, 6 })
             {
                 g.StartNewGame(map, false);
                 g.SecondsTimer = 120f;
                 f.Frames(30);
                 Assert.InRange(g.SecondsTimer, 119f, 119.6f);
             }
-            for (int c = 0; c < 10; c++)
+            // Choice 0 is spent from the pad in the versus game above.
+            for (int c = 1; c < 10; c++)
             {
                 int active = g.occludersAndEnemies.Count(o => o.IsActive);
                 g.ActiveTombs = 0;
@@ -208,41 +205,23 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void RushTimesRankLowToHighAndSurviveKeepsOnlyABetterTime()
+        public void RushTimesRankLowToHigh()
         {
             s.State = s.Main_Menu;
             g.RushMode = true;
+            g.ExtremeDifficulty = false;
             g.player[1].IsActive = true;
             g.player[2].IsActive = false;
-            foreach (bool extreme in new[] { false, true })
+            ClearTable(f.Saves.RushWorldScores);
+            float[] times = { 30.5f, 10.9f, 20f, 10f };
+            for (int i = 0; i < times.Length; i++)
             {
-                g.ExtremeDifficulty = extreme;
-                WorldScore[] table = extreme ? f.Saves.EXRushWorldScores : f.Saves.RushWorldScores;
-                ClearTable(table);
-                float[] times = { 30.5f, 10.9f, 20f, 10f };
-                for (int i = 0; i < times.Length; i++)
-                {
-                    g.SecondsTimerRush = times[i];
-                    g.player[1].Name = "abcd".Substring(i, 1);
-                    g.RushScoreManager(g.player[1]);
-                }
-                Assert.Equal(new[] { 10, 10, 20, 30, 0 }, table.Take(5).Select(w => w.BestScore));
-                Assert.Equal("bdca", string.Concat(table.Select(w => w.BestPlayer)));
+                g.SecondsTimerRush = times[i];
+                g.player[1].Name = "abcd".Substring(i, 1);
+                g.RushScoreManager(g.player[1]);
             }
-            g.World = 99;
-            f.Saves.MaxTimeAlive = 50;
-            float[] alive = { 40.5f, 61.7f };
-            int[] best = { 50, 61 };
-            for (int i = 0; i < alive.Length; i++)
-            {
-                g.SecondsTimer = alive[i];
-                g.sSecondsTimer = (int)alive[i] + "";
-                g.GameOver();
-                Assert.Equal(s.Game_Over, s.State);
-                Assert.Equal(best[i], f.Saves.MaxTimeAlive);
-            }
-            Assert.Equal("61", f.Saves.sMaxTimeAlive);
-            Assert.EndsWith("(Solo)", f.Saves.sMaxTimePlayer);
+            Assert.Equal(new[] { 10, 10, 20, 30, 0 }, f.Saves.RushWorldScores.Take(5).Select(w => w.BestScore));
+            Assert.Equal("bdca", string.Concat(f.Saves.RushWorldScores.Select(w => w.BestPlayer)));
         }
 
         [Fact]

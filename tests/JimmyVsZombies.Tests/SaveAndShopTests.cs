@@ -125,41 +125,68 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void GameOverSavesAndTheNextStartLoadsItBack()
+        public void GameOverSavesEveryFileAndTheNextStartLoadsItBack()
         {
             Device();
             SavesAndAchievements saves = f.Saves;
-            bool[] achievements = (bool[])saves.Achievements.Clone();
-            int gold = saves.Gold, music = sm.MusicVolumeChoice;
+            bool[][] flags = { saves.StageIsUnlocked, saves.Achievements, saves.ShopUpgrade, saves.ShopUpgradeIsActivated };
+            bool[][] before = Array.ConvertAll(flags, a => (bool[])a.Clone());
+            int gold = saves.Gold, music = sm.MusicVolumeChoice, sound = sm.SoundVolumeChoice;
+            bool interlace = gm.EnableInterlace;
             FieldInfo field = typeof(JimmyVsZombies).GetField("savesAndAchievements", BindingFlags.NonPublic | BindingFlags.Instance);
             SavesAndAchievements next = new SavesAndAchievements();
             try
             {
                 StartSolo();
+                for (int k = 0; k < flags.Length; k++)
+                    for (int i = 2; i < flags[k].Length; i++)
+                        flags[k][i] = (i + k) % 3 == 0;
                 saves.Gold = 4242;
-                saves.Achievements[3] = true;
+                saves.MaxTimeAlive = 77;
+                saves.sMaxTimeAlive = "77 Seconds";
+                saves.sMaxTimePlayer = "Controller 2 (Solo)";
+                saves.TotalZombiesKilled = 6543;
+                WorldScore[][] tables = { saves.worldScores, saves.RushWorldScores, saves.EXworldScores, saves.EXRushWorldScores, saves.GrannyWorldScores };
+                for (int t = 0; t < tables.Length; t++)
+                    for (int i = 0; i < tables[t].Length; i++)
+                    {
+                        tables[t][i].BestScore = 1000 * (5 - t) - i;
+                        tables[t][i].BestPlayer = "Player " + t + i;
+                        tables[t][i].TotalZombiesKilled = 100 * t + i;
+                    }
+                gm.EnableInterlace = true;
                 sm.setMusicVolume(2);
+                sm.setSoundVolume(3);
                 int score = saves.worldScores[0].BestScore + 1;
                 gm.player[1].Score = score;
                 gm.player[1].GetDamage(-1000);
                 f.Frames(5);
                 Assert.Equal(gs.Game_Over, gs.State);
 
-                sm.setMusicVolume(music == 2 ? 3 : music);
+                gm.EnableInterlace = false;
+                sm.setMusicVolume(6);
+                sm.setSoundVolume(6);
                 field.SetValue(f.Game, next);
                 f.ToMainMenu();
                 f.Press(Keys.Space);
                 Assert.True(next.LoadedOnce);
-                Assert.Equal(4242, next.Gold);
-                Assert.True(next.Achievements[3]);
+                Assert.Equal(flags, new[] { next.StageIsUnlocked, next.Achievements, next.ShopUpgrade, next.ShopUpgradeIsActivated });
+                Assert.Equal(new object[] { 4242, "Gold : 4242", 77, "77 Seconds", "Controller 2 (Solo)" }, new object[] { next.Gold, next.GoldText, next.MaxTimeAlive, next.sMaxTimeAlive, next.sMaxTimePlayer });
+                Assert.Equal(saves.TotalZombiesKilled, next.TotalZombiesKilled);
                 Assert.Equal(score, next.worldScores[0].BestScore);
-                Assert.Equal(2, sm.MusicVolumeChoice);
+                Assert.Equal(Rows(saves), Rows(next));
+                Assert.True(gm.EnableInterlace);
+                Assert.Equal(new object[] { 2, 0.2f, 3, 0.45f }, new object[] { sm.MusicVolumeChoice, sm.MusicVolume, sm.SoundVolumeChoice, sm.SoundVolume });
             }
             finally
             {
                 field.SetValue(f.Game, saves);
+                for (int k = 0; k < flags.Length; k++)
+                    Array.Copy(before[k], flags[k], flags[k].Length);
+                gm.EnableInterlace = interlace;
                 sm.setMusicVolume(music);
-                Restore(gold, achievements);
+                sm.setSoundVolume(sound);
+                Restore(gold, before[1]);
             }
         }
 
@@ -233,7 +260,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void AnAwardUnlocksOnceWithAPopUpAndIsSaved()
+        public void AnAwardUnlocksOnceWithAPopUp()
         {
             Device();
             SavesAndAchievements s = f.Saves;
@@ -254,76 +281,10 @@ namespace JimmyVsZombies.Tests
                 popUp.Reset();
                 f.Frames(2);
                 Assert.False(popUp.IsActive);
-
-                gm.player[1].GetDamage(-1000);
-                f.Frames(5);
-                SavesAndAchievements next = new SavesAndAchievements();
-                next.SaveDevice = s.SaveDevice;
-                next.LoadGame(gm, gs, sm, f.Game.graphics);
-                Assert.True(next.Achievements[10]);
             }
             finally
             {
                 Restore(gold, achievements);
-            }
-        }
-
-        [Fact]
-        public void EachSaveFileReadsBackWhatWasWritten()
-        {
-            Device();
-            int music = sm.MusicVolumeChoice, sound = sm.SoundVolumeChoice;
-            bool interlace = gm.EnableInterlace;
-            SavesAndAchievements a = new SavesAndAchievements(), b = new SavesAndAchievements();
-            a.SaveDevice = b.SaveDevice = f.Saves.SaveDevice;
-            a.containerName = b.containerName = "RoundTrip";
-            for (int i = 2; i < a.StageIsUnlocked.Length; i++)
-                a.StageIsUnlocked[i] = i % 2 == 0;
-            for (int i = 0; i < a.Achievements.Length; i++)
-            {
-                a.Achievements[i] = i % 3 == 0;
-                a.ShopUpgrade[i] = i % 2 == 1;
-                a.ShopUpgradeIsActivated[i] = i % 4 == 1;
-            }
-            a.Gold = 98765432;
-            a.MaxTimeAlive = 77;
-            a.sMaxTimeAlive = "77 Seconds";
-            a.sMaxTimePlayer = "Controller 2 (Solo)";
-            a.TotalZombiesKilled = 6543;
-            WorldScore[][] tables = { a.worldScores, a.RushWorldScores, a.EXworldScores, a.EXRushWorldScores, a.GrannyWorldScores };
-            for (int t = 0; t < tables.Length; t++)
-                for (int i = 0; i < tables[t].Length; i++)
-                {
-                    tables[t][i].BestScore = 1000 * t + i + 1;
-                    tables[t][i].BestPlayer = "Player " + t + i;
-                    tables[t][i].TotalZombiesKilled = 100 * t + i;
-                }
-            try
-            {
-                gm.EnableInterlace = true;
-                sm.setMusicVolume(2);
-                sm.setSoundVolume(3);
-                a.Save(gm, gs, sm);
-                gm.EnableInterlace = false;
-                sm.setMusicVolume(6);
-                sm.setSoundVolume(6);
-                b.Load(gm, gs, sm, f.Game.graphics);
-
-                Assert.Equal(a.StageIsUnlocked, b.StageIsUnlocked);
-                Assert.Equal(a.Achievements, b.Achievements);
-                Assert.Equal(a.ShopUpgrade, b.ShopUpgrade);
-                Assert.Equal(a.ShopUpgradeIsActivated, b.ShopUpgradeIsActivated);
-                Assert.Equal(new object[] { 98765432, "Gold : 98765432", 77, "77 Seconds", "Controller 2 (Solo)" }, new object[] { b.Gold, b.GoldText, b.MaxTimeAlive, b.sMaxTimeAlive, b.sMaxTimePlayer });
-                Assert.Equal(6543, b.TotalZombiesKilled);
-                Assert.Equal(Rows(a), Rows(b));
-                Assert.True(gm.EnableInterlace);
-                Assert.Equal(new object[] { 2, 0.2f, 3, 0.45f }, new object[] { sm.MusicVolumeChoice, sm.MusicVolume, sm.SoundVolumeChoice, sm.SoundVolume });
-            }
-            finally
-            {
-                gm.EnableInterlace = interlace;
-                sm.setMusicVolume(music);
-                sm.setSoundVolume(sound);
             }
         }
     }
