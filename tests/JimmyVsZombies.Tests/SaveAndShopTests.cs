@@ -53,10 +53,14 @@ namespace JimmyVsZombies.Tests
             f.Saves.Save(gm, gs, sm);
         }
 
+        static WorldScore[][] Tables(SavesAndAchievements s)
+        {
+            return new[] { s.worldScores, s.RushWorldScores, s.EXworldScores, s.EXRushWorldScores, s.GrannyWorldScores };
+        }
+
         static string[] Rows(SavesAndAchievements s)
         {
-            WorldScore[][] tables = { s.worldScores, s.RushWorldScores, s.EXworldScores, s.EXRushWorldScores, s.GrannyWorldScores };
-            return tables.SelectMany(t => t.Select(w => w.BestScore + "|" + w.BestPlayer + "|" + w.TotalZombiesKilled)).ToArray();
+            return Tables(s).SelectMany(t => t.Select(w => w.BestScore + "|" + w.BestPlayer + "|" + w.TotalZombiesKilled)).ToArray();
         }
 
         [Fact]
@@ -146,7 +150,7 @@ namespace JimmyVsZombies.Tests
                 saves.sMaxTimeAlive = "77 Seconds";
                 saves.sMaxTimePlayer = "Controller 2 (Solo)";
                 saves.TotalZombiesKilled = 6543;
-                WorldScore[][] tables = { saves.worldScores, saves.RushWorldScores, saves.EXworldScores, saves.EXRushWorldScores, saves.GrannyWorldScores };
+                WorldScore[][] tables = Tables(saves);
                 for (int t = 0; t < tables.Length; t++)
                     for (int i = 0; i < tables[t].Length; i++)
                     {
