@@ -340,13 +340,10 @@ namespace JimmyVsZombies
         /// </summary>
         public Rectangle CollisionBox()
         {
-            if (this.IsCar)
+            Texture2D vehicle = this.Vehicle();
+            if (vehicle != null)
             {
-                return new Rectangle((int)this.X - this.t2dCar.Width / 4, (int)this.Y - this.t2dCar.Height / 2, this.t2dCar.Width / 2, this.t2dCar.Height);
-            }
-            if (this.IsChair)
-            {
-                return new Rectangle((int)this.X - this.t2dWheelChair.Width / 4, (int)this.Y - this.t2dWheelChair.Height / 2, this.t2dWheelChair.Width / 2, this.t2dWheelChair.Height);
+                return new Rectangle((int)this.X - vehicle.Width / 4, (int)this.Y - vehicle.Height / 2, vehicle.Width / 2, vehicle.Height);
             }
             return new Rectangle((int)this.X - this.FrameWidth / 4, (int)this.Y - this.FrameHeight / 2, this.FrameWidth / 2, this.FrameHeight);
         }
@@ -560,6 +557,14 @@ namespace JimmyVsZombies
             this.spawnArrow.Update(gameTime, (int)this.X, (int)this.Y - this.FrameHeight / 2);
         }
 
+        /// <summary>
+        /// The car or the wheelchair the player rides, null on foot.
+        /// </summary>
+        private Texture2D Vehicle()
+        {
+            return this.IsCar ? this.t2dCar : this.IsChair ? this.t2dWheelChair : null;
+        }
+
         private Rectangle GetSourceRect()
         {
             return new Rectangle(this.FrameWidth * this.CurrentFrame, 0, this.FrameWidth, this.FrameHeight);
@@ -589,18 +594,14 @@ namespace JimmyVsZombies
             }
 
             Vector2 origin = new Vector2((float)(this.FrameWidth / 2), (float)(this.FrameHeight / 2));
-            if (this.IsCar)
+            Texture2D vehicle = this.Vehicle();
+            if (vehicle != null)
             {
-                // The character sits in the car, its head above the roof.
-                int carFrameWidth = this.t2dCar.Width / 2;
-                spriteBatch.Draw(this.texture1, new Vector2(position.X, position.Y - (float)(this.t2dCar.Height / 2)), new Rectangle?(new Rectangle(0, 0, this.FrameWidth, this.FrameHeight)), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
-                spriteBatch.Draw(this.t2dCar, position, new Rectangle?(new Rectangle(carFrameWidth * this.VehicleFrame, 0, carFrameWidth, this.t2dCar.Height)), cTinting, 0f, new Vector2((float)(carFrameWidth / 2), (float)(this.t2dCar.Height / 2)), 1f, this.spriteEffect, 0f);
-            }
-            else if (this.IsChair)
-            {
-                int chairFrameWidth = this.t2dWheelChair.Width / 2;
-                spriteBatch.Draw(this.texture1, new Vector2(position.X, position.Y - (float)(this.t2dWheelChair.Height / 4)), new Rectangle?(new Rectangle(0, 0, this.FrameWidth, this.FrameHeight)), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
-                spriteBatch.Draw(this.t2dWheelChair, position, new Rectangle?(new Rectangle(chairFrameWidth * this.VehicleFrame, 0, chairFrameWidth, this.t2dWheelChair.Height)), cTinting, 0f, new Vector2((float)(chairFrameWidth / 2), (float)(this.t2dWheelChair.Height / 2)), 1f, this.spriteEffect, 0f);
+                // The character sits in the vehicle: its head above the car's roof, lower in the chair.
+                int vehicleFrameWidth = vehicle.Width / 2;
+                int seat = this.IsCar ? vehicle.Height / 2 : vehicle.Height / 4;
+                spriteBatch.Draw(this.texture1, new Vector2(position.X, position.Y - (float)seat), new Rectangle?(new Rectangle(0, 0, this.FrameWidth, this.FrameHeight)), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
+                spriteBatch.Draw(vehicle, position, new Rectangle?(new Rectangle(vehicleFrameWidth * this.VehicleFrame, 0, vehicleFrameWidth, vehicle.Height)), cTinting, 0f, new Vector2((float)(vehicleFrameWidth / 2), (float)(vehicle.Height / 2)), 1f, this.spriteEffect, 0f);
             }
             else
             {
