@@ -18,9 +18,7 @@ namespace JimmyVsZombies
         {
             if (!player[P].NoSpawn && (float)player[P].fZombieEnergy >= EnergyPrice(World)[Choice])
             {
-                // The zombies spawned face the opposing player: they walk left when spawned to the
-                // right of the opponent and right otherwise.
-                int iSens = X > player[3 - P].X ? -1 : 1;
+                int iSens = X > player[3 - P].X ? -1 : 1; // faces the human player, as choice 8 does
                 if (Choice == 0)
                 {
                     GenerateBasicZombies(X, 0, iSens);
@@ -77,7 +75,30 @@ namespace JimmyVsZombies
                 }
                 else if (Choice == 8)
                 {
-                    GenerateStrongZombies(X, 0, iSens);
+                    // The strong zombie faces the opposing player: with players 1 and 2, it walks
+                    // left when spawned to the right of the opponent and right otherwise.
+                    if (P == 1)
+                    {
+                        if (X > player[2].X)
+                        {
+                            GenerateStrongZombies(X, 0, -1);
+                        }
+                        else
+                        {
+                            GenerateStrongZombies(X, 0, 1);
+                        }
+                    }
+                    else
+                    {
+                        if (X > player[1].X)
+                        {
+                            GenerateStrongZombies(X, 0, -1);
+                        }
+                        else
+                        {
+                            GenerateStrongZombies(X, 0, 1);
+                        }
+                    }
                     player[P].fZombieEnergy -= EnergyPrice(World)[Choice];
                 }
                 else if (Choice == 9)
