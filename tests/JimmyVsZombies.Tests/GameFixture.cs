@@ -35,6 +35,14 @@ namespace JimmyVsZombies.Tests
             return (T)typeof(JimmyVsZombies).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Game);
         }
 
+        /// <summary>
+        /// A private field of any of the game's objects.
+        /// </summary>
+        public T Private<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
         public GameState GameState { get { return Get<GameState>("gameState"); } }
         public MenuManager MenuManager { get { return Get<MenuManager>("menuManager"); } }
         public SavesAndAchievements Saves { get { return Get<SavesAndAchievements>("savesAndAchievements"); } }

@@ -19,11 +19,6 @@ namespace JimmyVsZombies.Tests
             s = f.GameState;
         }
 
-        T Private<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         void Open(int downs, Keys key = Keys.Space)
         {
             for (int i = 0; i < downs; i++)
@@ -112,10 +107,10 @@ namespace JimmyVsZombies.Tests
             foreach (int page in new[] { 2, 3, 4, 5, 1 })
             {
                 f.Press(Keys.Right);
-                Assert.Equal(page, Private<int>(f.MenuManager, "iPage"));
+                Assert.Equal(page, f.Private<int>(f.MenuManager, "iPage"));
             }
             f.Press(Keys.Left);
-            Assert.Equal(5, Private<int>(f.MenuManager, "iPage"));
+            Assert.Equal(5, f.Private<int>(f.MenuManager, "iPage"));
             f.Press(Keys.X);
             Open(3);
             Assert.Equal(s.Awards, s.State);
@@ -131,7 +126,7 @@ namespace JimmyVsZombies.Tests
         public void OptionsSetDefaultsScanlinesVolumesThatWrapAndOpenControlsAndCredits()
         {
             SoundManager sound = f.Get<SoundManager>("soundManager");
-            MenuButton[] lines = Private<MenuButton[]>(f.MenuManager, "Lines");
+            MenuButton[] lines = f.Private<MenuButton[]>(f.MenuManager, "Lines");
             f.ToMainMenu();
             Open(4);
             f.Press(Keys.Space);
@@ -158,7 +153,7 @@ namespace JimmyVsZombies.Tests
             Open(4);
             Assert.Equal(s.Controller, s.State);
             f.Press(Keys.Right);
-            Assert.Equal(2, Private<int>(f.MenuManager, "iPage"));
+            Assert.Equal(2, f.Private<int>(f.MenuManager, "iPage"));
             f.Press(Keys.X);
             Open(5);
             Assert.Equal(s.Credits, s.State);

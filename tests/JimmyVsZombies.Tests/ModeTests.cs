@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -46,7 +45,7 @@ namespace JimmyVsZombies.Tests
 
         string Line(int i)
         {
-            return ((MenuButton[])typeof(MenuManager).GetField("Lines", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f.MenuManager))[i].Str;
+            return f.Private<MenuButton[]>(f.MenuManager, "Lines")[i].Str;
         }
 
         void ClearTable(WorldScore[] table)
