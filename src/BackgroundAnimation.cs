@@ -29,10 +29,10 @@ namespace JimmyVsZombies
         float fAnimationTimerDelay = 0.125f;
 
         /// <summary>
-        /// Each instance seeds its own Random from the clock, so instances created together may
-        /// start on the same frame.
+        /// One Random for all instances, so instances created together still start on different
+        /// frames.
         /// </summary>
-        public System.Random rndGen = new System.Random();
+        public static System.Random rndGen = new System.Random();
 
         public BackgroundAnimation()
         {

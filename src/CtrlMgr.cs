@@ -59,7 +59,7 @@ namespace JimmyVsZombies
         {
             if (MouseMode == Human)
             {
-                // MouseLastX is overwritten on every call in either mode.
+                // MouseLastX is overwritten on every call in this mode.
                 MouseLastX = mouseState.X * MouseCoeff;
                 // Human mode: with MouseCoeff 1 and the player at X 200, cursor X 183 or less
                 // means left, and 184 to 216 is a dead zone.
@@ -72,10 +72,11 @@ namespace JimmyVsZombies
             }
             else if (MouseMode == Zombie)
             {
-                MouseLastX = mouseState.X * MouseCoeff;
-                // Also true while the raw cursor X is at or left of 0.
+                // Also true while the raw cursor X is at or left of 0. MouseLastX moves only with
+                // a reported move, so the other direction still compares with it.
                 if ((mouseState.X * MouseCoeff < MouseLastX) || mouseState.X <= 0)
                 {
+                    MouseLastX = mouseState.X * MouseCoeff;
                     return true;
                 }
                 return false;
@@ -98,10 +99,10 @@ namespace JimmyVsZombies
             }
             else if (MouseMode == Zombie)
             {
-                MouseLastX = mouseState.X * MouseCoeff;
                 // Also true while the raw cursor X is at or beyond the default back-buffer width.
                 if ((mouseState.X * MouseCoeff > MouseLastX) || mouseState.X >= GraphicsDeviceManager.DefaultBackBufferWidth)
                 {
+                    MouseLastX = mouseState.X * MouseCoeff;
                     return true;
                 }
 

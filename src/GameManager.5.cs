@@ -211,11 +211,10 @@ namespace JimmyVsZombies
                                     ctrlMgr.MouseMode = 1;
                                 }
                                 ctrlMgr.MouseCoeff = 1;
-                                // Player 1's coordinates are always used here, whatever j is, and
                                 // X is made relative to the camera. This differs from the
-                                // versus-mode branch below, which uses player j in world space.
-                                ctrlMgr.MousePlayerCoordX = (int)player[1].X - camera.X;
-                                ctrlMgr.MousePlayerCoordY = (int)player[1].Y;
+                                // versus-mode branch below, which uses world space.
+                                ctrlMgr.MousePlayerCoordX = (int)player[j].X - camera.X;
+                                ctrlMgr.MousePlayerCoordY = (int)player[j].Y;
 
                             }
                         }

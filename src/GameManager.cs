@@ -217,7 +217,6 @@ namespace JimmyVsZombies
 						if (player[i].IsCar || player[i].IsChair && occludersAndEnemies[j].EnemyType == 3)
 						{							
 							DestroyEnemy(j, 1, (int)occludersAndEnemies[j].X, (int)occludersAndEnemies[j].Y);	
-							ZombiesKilledInWave++;
 
                             player[i].TotalZombiesKilled++;
                             // The saved kill total stops counting at 99999999.
@@ -403,14 +402,14 @@ namespace JimmyVsZombies
 										// mode, 120 gold.
 										player[p].Score += 10 * player[p].HitsCounter;
 										player[p].TotalZombiesKilled++;
-									}
                                     if (savesAndAchievements.TotalZombiesKilled < 99999999) savesAndAchievements.TotalZombiesKilled++;
-									player[p].UpdateScoreAndHitsCounter();
                                     if (!DemoMode && GameMode == 1)
                                     {
                                         savesAndAchievements.Gold += 10 * player[p].HitsCounter;
                                         savesAndAchievements.UpdateGoldText();
                                     }
+									}
+									player[p].UpdateScoreAndHitsCounter();
 
                                     for (int k = 0; k < gameUI.RewardsText.Length; k++)
                                     {
@@ -458,12 +457,11 @@ namespace JimmyVsZombies
 										soundManager.StopBackgroundMusic();
 										soundManager.PlaySound(soundManager.EndWave01);
 
-										// Defeating type 11 wipes out every other non-occluder,
-										// whether active or not, before type 11 itself is
-										// destroyed below.
+										// Defeating type 11 wipes out every other active
+										// non-occluder before type 11 itself is destroyed below.
 										for (int k = 0; k < occludersAndEnemies.Length; k++)
 										{
-											if (k != j && !occludersAndEnemies[k].IsOccluder)
+											if (k != j && occludersAndEnemies[k].IsActive && !occludersAndEnemies[k].IsOccluder)
 											{
 												DestroyEnemy(k, 0, (int)occludersAndEnemies[k].X, (int)occludersAndEnemies[k].Y);
 											}
@@ -507,7 +505,7 @@ namespace JimmyVsZombies
 					
 					for (int j = 0; j < spawnZone.Length; j++)
 					{
-						if (spawnZone[j].IsFromNat && UserUtilities.Intersects(player[p].bullets[i].CollisionBox(), spawnZone[j].CollisionBox()))
+						if (player[p].bullets[i].IsActive && spawnZone[j].IsFromNat && UserUtilities.Intersects(player[p].bullets[i].CollisionBox(), spawnZone[j].CollisionBox()))
 						{
 							if(player[p].bullets[i].bulletType == 1)
 							{
@@ -534,7 +532,7 @@ namespace JimmyVsZombies
 						}
 					}
 
-                    if (ExtremeDifficulty && objToDefense.IsActive && UserUtilities.Intersects(player[p].bullets[i].CollisionBox(), objToDefense.CollisionBox()))
+                    if (player[p].bullets[i].IsActive && ExtremeDifficulty && objToDefense.IsActive && UserUtilities.Intersects(player[p].bullets[i].CollisionBox(), objToDefense.CollisionBox()))
                     {
                         // objToDefense takes double the bullet power, and when its life reaches 0
                         // or below the game is over.
@@ -562,7 +560,7 @@ namespace JimmyVsZombies
 						else if (player[p].bullets[i].bulletType == 3) ActivateBulletImpactGreen(player[p].bullets[i].X, player[p].bullets[i].Y, -player[p].bullets[i].speedX);
 
                         player[p].removeBullet(i);
-                        break;
+                        continue;
                     }
                 }
             }
@@ -670,13 +668,13 @@ namespace JimmyVsZombies
 
 					for (int k = 0; k < player[p].TurretsAndMines; k++)
 					{
-                        if (UserUtilities.Intersects(enemyBullets[i].BoundingBox(), player[p].turret[k].CollisionBox()))
+                        if (player[p].turret[k].IsActive && UserUtilities.Intersects(enemyBullets[i].BoundingBox(), player[p].turret[k].CollisionBox()))
 						{
 							RemoveEnemyBullet(i, 0);
 							break;
 						}
 						
-						if (UserUtilities.Intersects(enemyBullets[i].BoundingBox(), player[p].landMine[k].CollisionBoxPhysic()))
+						if (player[p].landMine[k].IsActive && UserUtilities.Intersects(enemyBullets[i].BoundingBox(), player[p].landMine[k].CollisionBoxPhysic()))
 						{
 							RemoveEnemyBullet(i, 0);
 							break;
@@ -746,10 +744,9 @@ namespace JimmyVsZombies
         {
             for (int i = 0; i < bloodOnGround.Length; i++)
             {
-                // i never equals bloodOnGround.Length inside this loop, so
-                // SpeedDeactivateBloodOnGround is never reached from here; when every splat is
-                // active, no new splat is placed.
-                if (i == bloodOnGround.Length) 
+                // When every splat is active, they all fade faster to make room; no new splat is
+                // placed this time.
+                if (i == bloodOnGround.Length - 1 && bloodOnGround[i].isActive) 
                     SpeedDeactivateBloodOnGround();
 
                 if (!bloodOnGround[i].isActive)
@@ -844,8 +841,7 @@ namespace JimmyVsZombies
 
 				}
 
-				// Non-occluders count toward the wave here, so a car kill in CheckPlayerHits
-				// counts twice, because that code also increments the counter.
+				// Non-occluders count toward the wave here, whatever killed them.
 				ZombiesKilledInWave++;
             }
 
@@ -860,10 +856,10 @@ namespace JimmyVsZombies
 			ActivateScreenShake();
 			soundManager.PlaySound(soundManager.ExplosionSound);
 			int e = 0;
-			// Loops until eight explosion slots have been filled; if fewer than eight slots ever
-			// become free, this never exits, because e only advances on a successful activation.
+			// Loops until eight explosion slots have been filled, or no free slot is left.
 			while (e < 8)
 			{
+				int filled = e;
                 for (int j = 0; j < GameManager.MaxOccludersAndEnemies; j++)
                 {
                     int qX = X + rndGen.Next(0, occludersAndEnemies[i].FrameWidth);
@@ -875,6 +871,8 @@ namespace JimmyVsZombies
                         break;
                     }
                 }				
+				if (e == filled)
+					break;
 			}
 			
             occludersAndEnemies[i].Reset(this);	

@@ -686,9 +686,8 @@ namespace JimmyVsZombies
                     {
                         GameOverVersus(1); 
                     }
-                    // This is a separate if, not an else: a timeout with a dead player calls
-                    // GameOverVersus twice, and each call raises a win count.
-                    if (player[1].IsDead == true)
+                    // A timeout is judged first; either way GameOverVersus runs only once.
+                    else if (player[1].IsDead == true)
                     {
                         GameOverVersus(2);
                     }

@@ -89,13 +89,11 @@ namespace JimmyVsZombies
                 // Gestion Timer Animation
                 if (fTimer >= 0.05f)
                 {
-                    // Each frame lasts 0.05s. The check is > 8, so CurrentFrame reaches 8, one
-                    // past the last frame, and that out-of-sheet cell is drawn once before the
-                    // reset.
+                    // Each frame lasts 0.05s; the impact resets after the last of its 8 frames.
                     CurrentFrame += 1;
 
                     fTimer = 0f;
-                    if (CurrentFrame > 8)
+                    if (CurrentFrame > 7)
                     {
                         Reset();
                     }

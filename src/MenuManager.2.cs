@@ -585,7 +585,8 @@ namespace JimmyVsZombies
                                         }
                                     }
                                 }
-                                else if (gameManager.player[2].IsActive == true && gameManager.player[2].gamePad == ControllerIndex)
+                                else if (gameManager.player[2].IsActive == true && gameManager.player[2].gamePad == ControllerIndex
+                                    && gameManager.player[2].isZombie == false)
                                 {
                                     if (savesAndAchievements.ShopUpgradeIsActivated[8] == true)
                                     {

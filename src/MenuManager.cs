@@ -486,7 +486,7 @@ namespace JimmyVsZombies
             else if (gameState.State == gameState.Options)
             {
 
-                MaxChoice = 6;
+                MaxChoice = 7;
                 for (int i = 1; i <= MaxChoice; i++)
                 {
                     Lines[i].Unselected = Color.White;

@@ -165,7 +165,7 @@ namespace JimmyVsZombies
                     spriteBatch.Draw(ArrowDown, new Vector2((int)X + CameraPositionX, (int)Y - ArrowDown.Height - ArrowMover), new Rectangle(0, 0, ArrowDown.Width, ArrowDown.Height), new Color(160, 160, 160, 80), MathHelper.ToRadians(0), new Vector2(ArrowDown.Width / 2, ArrowDown.Height / 2), 0.75f, SpriteEffects.None, 0f);
                     // The scale 1 - Alpha/255 grows from 0 to 1 while the colour fades, so the
                     // prompt swells as it vanishes. The origin centres the text horizontally.
-                    spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2(X + CameraPositionX, Y - (ArrowMover / 2) - GetSourceRect().Height * 2), new Color(Alpha, Alpha, Alpha, Alpha), 0f, new Vector2(spriteFontBlack.MeasureString("Protect Me !").X / 2, 0f), 1f - (Alpha / 255f), SpriteEffects.None, 0f);
+                    spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2(X + CameraPositionX, Y - (ArrowMover / 2) - GetSourceRect().Height * 2), new Color((int)Alpha, (int)Alpha, (int)Alpha, (int)Alpha), 0f, new Vector2(spriteFontBlack.MeasureString("Protect Me !").X / 2, 0f), 1f - (Alpha / 255f), SpriteEffects.None, 0f);
                 }
             }
         }

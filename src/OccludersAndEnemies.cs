@@ -571,7 +571,7 @@ namespace JimmyVsZombies
                         
                         // The hint scale is 1 - Alpha / 255, so the text grows from nothing to
                         // full size while its colour fades out with Alpha.
-                        spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2((X) + CameraPositionX + (texture.Width /2), (Y) - ArrowMover/2 - ArrowDown.Height), new Color(Alpha,Alpha,Alpha,Alpha), 0f,
+                        spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2((X) + CameraPositionX + (texture.Width /2), (Y) - ArrowMover/2 - ArrowDown.Height), new Color((int)Alpha,(int)Alpha,(int)Alpha,(int)Alpha), 0f,
                             new Vector2((spriteFontBlue.MeasureString("Protect Me !").X) / 2, 0), 1f - Alpha / 255f, SpriteEffects.None, 0);
                     }
 

@@ -74,9 +74,9 @@ namespace JimmyVsZombies
 
         public Rectangle GetSourceRect(int Type)
         {
-            // Height is Y, so a beam source is cropped to reach from the screen top down to the
-            // spawn point.
-            return new Rectangle(texture[Type].Width / iFrameCount * iCurrentFrame, 0, texture[Type].Width / iFrameCount, this.Y);
+            // A beam's height is Y, so its source is cropped to reach from the screen top down to
+            // the spawn point; the centred ground hole (type 2) keeps its whole height.
+            return new Rectangle(texture[Type].Width / iFrameCount * iCurrentFrame, 0, texture[Type].Width / iFrameCount, Type == 2 ? texture[Type].Height : this.Y);
         }
 
         public Rectangle CollisionBox()

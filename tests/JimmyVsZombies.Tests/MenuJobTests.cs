@@ -123,7 +123,7 @@ namespace JimmyVsZombies.Tests
         }
 
         [Fact]
-        public void OptionsSetDefaultsScanlinesVolumesThatWrapAndOpenControlsAndCredits()
+        public void OptionsSetDefaultsScanlinesVolumesThatWrapAndOpenControlsCreditsAndResolutions()
         {
             SoundManager sound = f.Get<SoundManager>("soundManager");
             MenuButton[] lines = f.Private<MenuButton[]>(f.MenuManager, "Lines");
@@ -157,6 +157,10 @@ namespace JimmyVsZombies.Tests
             f.Press(Keys.X);
             Open(5);
             Assert.Equal(s.Credits, s.State);
+            f.Press(Keys.X);
+            Assert.Equal(s.Options, s.State);
+            Open(6);
+            Assert.Equal(s.Screen_Resolutions, s.State);
             f.Press(Keys.X);
             Assert.Equal(s.Options, s.State);
         }

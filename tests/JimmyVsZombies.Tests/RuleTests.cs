@@ -1,5 +1,7 @@
 using System;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -156,6 +158,66 @@ namespace JimmyVsZombies.Tests
             Kill(g, LastEnemy(g));
             g.GrannyUnleashed = false;
             Assert.Equal(new[] { 0, 2, p.MaxLife - 1 }, new[] { p.Score, p.TotalZombiesKilled, p.Life });
+        }
+
+        [Fact]
+        public void ABulletThatKillsAZombieOnTheDefendedObjectLeavesTheObjectUnhurt()
+        {
+            GameManager g = InGame(1);
+            g.ExtremeDifficulty = true;
+            g.objToDefense.Activate(g.OldLady, g.OldLady, 400, 200, 1, 2);
+            float life = g.objToDefense.Life;
+            g.GenerateBasicZombies(400, 200, 1);
+            Kill(g, LastEnemy(g));
+            g.ExtremeDifficulty = false;
+            Assert.Equal(life, g.objToDefense.Life);
+        }
+
+        [Fact]
+        public void ACarRunsOverAZombieCountingItOnceAndABlownCarTakesOnlyTheFreeExplosionSlots()
+        {
+            GameManager g = InGame(4);
+            Player p = g.player[1];
+            g.GenerateBasicZombies((int)p.X, (int)p.Y, 1);
+            int zombie = LastEnemy(g);
+            g.occludersAndEnemies[zombie].fScale = 1;
+            g.CheckPlayerHits(1);
+            Assert.False(g.occludersAndEnemies[zombie].IsActive);
+            Assert.Equal(1, g.ZombiesKilledInWave);
+            g.GenerateCar(600, 250);
+            int car = Array.FindLastIndex(g.occludersAndEnemies, e => e.IsActive && e.IsOccluder);
+            for (int i = 3; i < g.Explosions.Length; i++)
+                g.Explosions[i].ActivateSingle(200, 200, 1, g.t2dExplosion, 0);
+            Assert.True(Task.Run(() => g.DestroyCar(car, 1, 600, 250)).Wait(5000));
+            Assert.DoesNotContain(g.Explosions, e => !e.IsActive);
+        }
+
+        [Fact]
+        public void ABeamIsCutAtTheSpawnPointAndAGroundHoleKeepsItsWholeHeight()
+        {
+            SpawnEffect e = InGame(1).occludersAndEnemies[0].spawner;
+            e.Activate(300, 500, 1);
+            Assert.Equal(500, e.GetSourceRect(1).Height);
+            e.Activate(300, 500, 2);
+            Assert.Equal(f.Private<Texture2D[]>(e, "texture")[2].Height, e.GetSourceRect(2).Height);
+            e.Reset();
+        }
+
+        [Fact]
+        public void TheZombieMouseGoesLeftOrRightOfItsLastPosition()
+        {
+            CtrlMgr c = new CtrlMgr(f.Game);
+            c.MouseMode = CtrlMgr.Zombie;
+            bool[] left = new bool[3], right = new bool[3];
+            int[] xs = { 600, 500, 700 };
+            for (int i = 0; i < 3; i++)
+            {
+                c.mouseState = new MouseState(xs[i], 300, 0, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
+                left[i] = c.IsMouseGoingLeft();
+                right[i] = c.IsMouseGoingRight();
+            }
+            Assert.Equal(new[] { false, true, false }, left);
+            Assert.Equal(new[] { true, false, true }, right);
         }
 
         [Fact]
