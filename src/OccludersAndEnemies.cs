@@ -588,7 +588,7 @@ namespace JimmyVsZombies
                                        new Rectangle?(new Rectangle(0, 0, ArrowDown.Width, ArrowDown.Height)), new Color(160, 160, 160, 80),
                                        MathHelper.ToRadians(0), new Vector2(ArrowDown.Width / 2, ArrowDown.Height / 2), 0.75f, SpriteEffects.None, 0);
                         
-                        spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2((X) + CameraPositionX, (Y) - ArrowMover / 2 - ArrowDown.Height), new Color(Alpha, Alpha, Alpha, Alpha), 0f,
+                        spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2((X) + CameraPositionX, (Y) - ArrowMover / 2 - ArrowDown.Height), new Color((int)Alpha, (int)Alpha, (int)Alpha, (int)Alpha), 0f,
                             new Vector2((spriteFontBlue.MeasureString("Protect Me !").X) / 2, 0), 1f - Alpha / 255f, SpriteEffects.None, 0);
                     }
                 }
