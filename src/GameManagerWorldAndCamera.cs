@@ -58,21 +58,21 @@ namespace JimmyVsZombies
                     // Spawns only ahead of the player who is further right, so with two living
                     // humans one zombie appears per call. The range is 396 to 1839 px past that
                     // player, because Random.Next's upper bound is exclusive.
-                    GenerateBasicZombies ((int)rndGen.Next ((int)player [1].X + 396, (int)player [1].X + 1840), 0, -1);
+                    GenerateBasicZombies (rndGen.Next ((int)player [1].X + 396, (int)player [1].X + 1840), 0, -1);
                     // ZombiesSpawn counts each spawn request. stopCameraCondition resets it to
                     // zero at every checkpoint.
                     ZombiesSpawn++;
                 } else {
-                    GenerateBasicZombies ((int)rndGen.Next ((int)player [2].X + 396, (int)player [2].X + 1840), 0, -1);
+                    GenerateBasicZombies (rndGen.Next ((int)player [2].X + 396, (int)player [2].X + 1840), 0, -1);
                     ZombiesSpawn++;
                 }
             }else{
                 if (player [1].IsActive && !player [1].isZombie) {
-                    GenerateBasicZombies ((int)rndGen.Next ((int)player [1].X + 396, (int)player [1].X + 1840), 0, -1);
+                    GenerateBasicZombies (rndGen.Next ((int)player [1].X + 396, (int)player [1].X + 1840), 0, -1);
                     ZombiesSpawn++;
                 }
                 if (player [2].IsActive && !player [2].isZombie) {
-                    GenerateBasicZombies ((int)rndGen.Next ((int)player [2].X + 396, (int)player [2].X + 1840), 0, -1);
+                    GenerateBasicZombies (rndGen.Next ((int)player [2].X + 396, (int)player [2].X + 1840), 0, -1);
                     ZombiesSpawn++;
                 }
             }
