@@ -16,7 +16,7 @@ namespace JimmyVsZombies
         /// </summary>
         public void SpawnPlayersZombies(int X, int Y, int Choice, int P)
         {
-            if (!player[P].NoSpawn && (float)player[P].fZombieEnergy >= EnergyPrice(World)[Choice])
+            if (!player[P].NoSpawn && player[P].fZombieEnergy >= EnergyPrice(World)[Choice])
             {
                 int iSens = X > player[3 - P].X ? -1 : 1; // faces the human player, as choice 8 does
                 if (Choice == 0)
@@ -672,7 +672,7 @@ namespace JimmyVsZombies
                 player[i].IsOnOccluder = false;
                 // Snaps the player centre so the collision box rests one pixel into the ground,
                 // keeping the floor intersection true on the next frame.
-                player[i].Y = (float)backgroundManager.CurrentBackground.Y - (float)((int)player[i].CollisionBox().Height / 2) + 1f;
+                player[i].Y = (float)backgroundManager.CurrentBackground.Y - (float)(player[i].CollisionBox().Height / 2) + 1f;
                 return true;
             }
             else if (isPlayerOnOccluder(i))
@@ -742,7 +742,7 @@ namespace JimmyVsZombies
             if (UserUtilities.Intersects(player[i].landMine[j].CollisionBoxPhysic(), backgroundManager.CurrentBackground.GameAreaBox()))
             {
                 player[i].landMine[j].IsOnFloor = true;
-                player[i].landMine[j].Y = (float)backgroundManager.CurrentBackground.Y - (float)((int)player[i].landMine[j].CollisionBoxPhysic().Height / 2) + 1f;
+                player[i].landMine[j].Y = (float)backgroundManager.CurrentBackground.Y - (float)(player[i].landMine[j].CollisionBoxPhysic().Height / 2) + 1f;
                 return true;
             }
             else if (isLandMineOnOccluder(i, j))
@@ -780,7 +780,7 @@ namespace JimmyVsZombies
             if (UserUtilities.Intersects(player[i].turret[j].CollisionBox(), backgroundManager.CurrentBackground.GameAreaBox()))
             {
                 player[i].turret[j].IsOnFloor = true;
-                player[i].turret[j].Y = (float)backgroundManager.CurrentBackground.Y - (float)((int)player[i].turret[j].CollisionBox().Height / 2) + 1f;
+                player[i].turret[j].Y = (float)backgroundManager.CurrentBackground.Y - (float)(player[i].turret[j].CollisionBox().Height / 2) + 1f;
                 return true;
             }
             else if (isTurretOnOccluder(i, j))
@@ -837,7 +837,7 @@ namespace JimmyVsZombies
                     // others are placed with their centre half a box height above it.
                     if (occludersAndEnemies[i].EnemyType != 0 && occludersAndEnemies[i].EnemyType != 12)
                     {
-                        occludersAndEnemies[i].Y = (float)backgroundManager.CurrentBackground.Y - (float)((int)occludersAndEnemies[i].CollisionBox().Height / 2) + 1f;
+                        occludersAndEnemies[i].Y = (float)backgroundManager.CurrentBackground.Y - (float)(occludersAndEnemies[i].CollisionBox().Height / 2) + 1f;
                     }
                     else
                     {
