@@ -615,10 +615,9 @@ namespace JimmyVsZombies
                 {
                     if (occludersAndEnemies[i].IsActive && occludersAndEnemies[i].IsOccluder && UserUtilities.Intersects(objToDefense.CollisionBox(), occludersAndEnemies[i].CollisionBox()))
                     {
-                        Rectangle rectangle1 = objToDefense.CollisionBox();
                         // Resting on an occluder needs the box bottom within 6 pixels below its
                         // top.
-                        if (rectangle1.Bottom < occludersAndEnemies[i].CollisionBox().Top + 6)
+                        if (objToDefense.CollisionBox().Bottom < occludersAndEnemies[i].CollisionBox().Top + 6)
                         {
                             objToDefense.IsOnOccluder = true;
                             objToDefense.IsOnFloor = true;
@@ -695,10 +694,9 @@ namespace JimmyVsZombies
             {
                 if (occludersAndEnemies[x].IsActive && occludersAndEnemies[x].IsOccluder && !player[i].IsTouchingOccluder && UserUtilities.Intersects(player[i].CollisionBox(), occludersAndEnemies[x].CollisionBox()))
                 {
-                    Rectangle rectangle1 = player[i].CollisionBox();
                     // Inverse of the standing test: a bottom more than 6 pixels below the occluder
                     // top is treated as a wall hit, which CheckMovement uses to undo the step.
-                    if (rectangle1.Bottom > occludersAndEnemies[x].CollisionBox().Top + 6)
+                    if (player[i].CollisionBox().Bottom > occludersAndEnemies[x].CollisionBox().Top + 6)
                     {
                         player[i].IsTouchingOccluder = true;
                         return true;
@@ -716,8 +714,7 @@ namespace JimmyVsZombies
                 // later occluder the player is actually on is not considered.
                 if (occludersAndEnemies[x].IsActive && occludersAndEnemies[x].IsOccluder && UserUtilities.Intersects(player[i].CollisionBox(), occludersAndEnemies[x].CollisionBox()))
                 {
-                    Rectangle rectangle1 = player[i].CollisionBox();
-                    if (rectangle1.Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
+                    if (player[i].CollisionBox().Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
                     {
                         if (!player[i].IsOnFloor)
                         {
@@ -762,8 +759,7 @@ namespace JimmyVsZombies
             {
                 if (occludersAndEnemies[x].IsActive && occludersAndEnemies[x].IsOccluder && UserUtilities.Intersects(player[i].landMine[j].CollisionBoxPhysic(), occludersAndEnemies[x].CollisionBox()))
                 {
-                    Rectangle rectangle1 = player[i].landMine[j].CollisionBoxPhysic();
-                    if (rectangle1.Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
+                    if (player[i].landMine[j].CollisionBoxPhysic().Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
                     {
                         player[i].landMine[j].IsOnOccluder = true;
                         player[i].landMine[j].IsOnFloor = true;
@@ -800,8 +796,7 @@ namespace JimmyVsZombies
             {
                 if (occludersAndEnemies[x].IsActive && occludersAndEnemies[x].IsOccluder && UserUtilities.Intersects(player[i].turret[j].CollisionBox(), occludersAndEnemies[x].CollisionBox()))
                 {
-                    Rectangle rectangle1 = player[i].turret[j].CollisionBox();
-                    if (rectangle1.Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
+                    if (player[i].turret[j].CollisionBox().Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
                     {
                         player[i].turret[j].IsOnOccluder = true;
                         player[i].turret[j].IsOnFloor = true;
@@ -862,11 +857,10 @@ namespace JimmyVsZombies
                     // while still being able to stand on them in isOccluderOrEnemyOnOccluder.
                     if (occludersAndEnemies[x].IsActive && occludersAndEnemies[x].IsOccluder && occludersAndEnemies[x].EnemyType != 12 && UserUtilities.Intersects(occludersAndEnemies[i].CollisionBox(), occludersAndEnemies[x].CollisionBox()))
                     {
-                        Rectangle rectangle1 = occludersAndEnemies[i].CollisionBox();
                         // The 6-pixel margin separates side contact from standing on top: a bottom
                         // edge more than 6 pixels below the occluder's top counts as pushing into
                         // its side.
-                        if (rectangle1.Bottom > occludersAndEnemies[x].CollisionBox().Top + 6)
+                        if (occludersAndEnemies[i].CollisionBox().Bottom > occludersAndEnemies[x].CollisionBox().Top + 6)
                         {
                             occludersAndEnemies[i].IsTouchingOccluder = true;
                             // The occluder is damaged only when the enemy is not already being
@@ -931,10 +925,9 @@ namespace JimmyVsZombies
                 // x != i keeps an occluder from counting itself as its own support.
                 if (x != i && occludersAndEnemies[x].IsActive && occludersAndEnemies[x].IsOccluder && UserUtilities.Intersects(occludersAndEnemies[i].CollisionBox(), occludersAndEnemies[x].CollisionBox()))
                 {
-                    Rectangle rectangle1 = occludersAndEnemies[i].CollisionBox();
                     // Only a bottom edge within 6 pixels below the top counts as standing, e.g. a
                     // top at 300 accepts bottoms up to 305.
-                    if (rectangle1.Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
+                    if (occludersAndEnemies[i].CollisionBox().Bottom < occludersAndEnemies[x].CollisionBox().Top + 6)
                     {
                         occludersAndEnemies[i].IsOnOccluder = true;
                         occludersAndEnemies[i].IsOnFloor = true;
