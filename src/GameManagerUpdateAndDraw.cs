@@ -206,9 +206,9 @@ namespace JimmyVsZombies
                         {
                             if (player[j].IsActive && player[j].gamePad == 5)
                             {
-                                if (ctrlMgr.MouseMode != 1)
+                                if (ctrlMgr.MouseMode != CtrlMgr.Human)
                                 {
-                                    ctrlMgr.MouseMode = 1;
+                                    ctrlMgr.MouseMode = CtrlMgr.Human;
                                 }
                                 ctrlMgr.MouseCoeff = 1;
                                 // X is made relative to the camera. This differs from the
@@ -226,9 +226,9 @@ namespace JimmyVsZombies
                                 {
                                     if (player[j].isZombie)
                                     {
-                                        if (ctrlMgr.MouseMode != 2)
+                                        if (ctrlMgr.MouseMode != CtrlMgr.Zombie)
                                         {
-                                            ctrlMgr.MouseMode = 2;
+                                            ctrlMgr.MouseMode = CtrlMgr.Zombie;
                                         }
                                         // Back buffers narrower than 1280 use a mouse coefficient
                                         // of 2. This presumably compensates for a half-size render
@@ -251,9 +251,9 @@ namespace JimmyVsZombies
                                     }
                                     else
                                     {
-                                        if (ctrlMgr.MouseMode != 1)
+                                        if (ctrlMgr.MouseMode != CtrlMgr.Human)
                                         {
-                                            ctrlMgr.MouseMode = 1;
+                                            ctrlMgr.MouseMode = CtrlMgr.Human;
                                         }
                                         if (GraphicsDeviceManager.DefaultBackBufferWidth >= 1280)
                                         {
