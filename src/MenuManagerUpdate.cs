@@ -153,7 +153,7 @@ namespace JimmyVsZombies
                         // This delay only grows while OK, Mine and Back are all released. A held
                         // confirm or back button therefore fires once and cannot repeat until it
                         // is let go and fBoardUpdateInterval has passed again.
-                        fBoardUpdateDelay[ControllerIndex] += (float)t;
+                        fBoardUpdateDelay[ControllerIndex] += t;
                     }
 
                     // Only these screens take vertical navigation. Other screens use Left/Right or
@@ -1928,7 +1928,7 @@ namespace JimmyVsZombies
                     // The bar delay grows every frame, even while a direction is held. Holding Up,
                     // Down, Left or Right therefore repeats the move once every
                     // fBoardUpdateIntervalBar seconds.
-                    fBoardUpdateDelayBar[ControllerIndex] += (float)t;
+                    fBoardUpdateDelayBar[ControllerIndex] += t;
                 }
                 #endregion
             }
