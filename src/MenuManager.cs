@@ -181,7 +181,7 @@ namespace JimmyVsZombies
 
             // Load Texts
 
-            for (int i = 0; i < 21; i++)
+            for (int i = 0; i < Lines.Length; i++)
             {
                 Lines[i] = new MenuButton();
             }

@@ -30,7 +30,7 @@ namespace JimmyVsZombies
                 if (gameState.State == gameState.Story_Intro)
                 {
                     // dessiner le scenario
-                    for (int i = 0; i < 6; i++)
+                    for (int i = 0; i < StoryImage.Length; i++)
                     {
                         // StoryIntroState 1 to 6 shows StoryImage[0] to StoryImage[5], and 7 is
                         // the closing page with the controller hint. The image is 640x360, centred

@@ -103,7 +103,7 @@ namespace JimmyVsZombies
             if (gameState.State != gameState.In_Game)
             {
                 // Menus always run with MouseMode 0.
-                if (ctrlMgr.MouseMode != 0) { ctrlMgr.MouseMode = 0; }
+                if (ctrlMgr.MouseMode != CtrlMgr.Menu) { ctrlMgr.MouseMode = CtrlMgr.Menu; }
                 // Up and Down only act inside 1..MaxChoice. A Choice left out of range by another
                 // screen would otherwise freeze vertical navigation.
                 if (gameState.Choice > MaxChoice || gameState.Choice < 0)
