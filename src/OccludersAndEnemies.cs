@@ -82,7 +82,7 @@ namespace JimmyVsZombies
         public int EnemyType;
         public int BulletsType;
         private float elapsed;
-        private float elapsed2;
+        private float elapsedMilliseconds;
 
         public int WeaponPhase = 1;
         public int BossPhase = 1;
@@ -653,9 +653,9 @@ namespace JimmyVsZombies
         public void Update(GameTime gameTime, SoundManager soundManager, int inputX, int inputY, GameManager gameManager, bool ScrollingGame, int CameraX, int CameraWidth, int ScrollingSpeed)
         { 
             elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-            elapsed2 = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
+            elapsedMilliseconds = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
             fBulletDelayTimer += elapsed;
-            fBulletDelayTimer2 += elapsed2;
+            fBulletDelayTimer2 += elapsedMilliseconds;
 
             if(this.IsActive)
             {
