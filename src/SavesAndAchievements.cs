@@ -181,29 +181,29 @@ namespace JimmyVsZombies
             // SaveDevice is set before a device is chosen so the Save and Load methods have an
             // object to ask IsReady and FileExists on; they still do nothing useful until the
             // prompt completes.
-            SharedSaveDevice i = new SharedSaveDevice();
-            SaveDevice = i;
+            SharedSaveDevice sharedSaveDevice = new SharedSaveDevice();
+            SaveDevice = sharedSaveDevice;
 
             // Any code that handles device checks, like when a storage device is 
             // disconnected or the user cancels the device selector, should handle 
             // the SaveDeviceEventArgs.Response.Cancel response, or your game might 
             // not behave as expected in these scenarios.
-            i.DeviceSelectorCanceled += (s, e) =>
+            sharedSaveDevice.DeviceSelectorCanceled += (s, e) =>
             { e.Response = SaveDeviceEventResponse.Force; };
 
-            i.DeviceDisconnected += (s, e) =>
+            sharedSaveDevice.DeviceDisconnected += (s, e) =>
             { e.Response = SaveDeviceEventResponse.Force; };
 
-            i.PromptForDevice();
+            sharedSaveDevice.PromptForDevice();
 
             // Keep the selected device as the save device.
-            i.DeviceSelected += (s, e) =>
+            sharedSaveDevice.DeviceSelected += (s, e) =>
             {
                 SaveDevice = (SaveDevice)s;
             };
 
             //Mise à jour des composants du jeu
-            game.Components.Add(i);
+            game.Components.Add(sharedSaveDevice);
 
             // ChoiceMade only records that the prompt was started, not that a device was picked.
             ChoiceMade = true;
