@@ -26,7 +26,7 @@ namespace JimmyVsZombies
         {
             // Frames are equal slices of one horizontal strip. For a 256 px wide texture with 8
             // frames, each slice is 32 px and frame 3 starts at x 96.
-            return new Rectangle((int)((Texture1.Width / FrameCOunt) * CurrentFrame), 0, Texture1.Width / FrameCOunt, Texture1.Height);
+            return new Rectangle((Texture1.Width / FrameCOunt) * CurrentFrame, 0, Texture1.Width / FrameCOunt, Texture1.Height);
         }
 
         public void Activate(int x, int y)
