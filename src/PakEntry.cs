@@ -191,8 +191,7 @@ namespace JimmyVsZombies
                 chars[i] = (char)buf[i];
             }
 
-            String s = new String(chars, 0, i);
-            return s;
+            return new String(chars, 0, i);
         }
 
 

@@ -92,12 +92,11 @@ namespace JimmyVsZombies
         {
             // Box spans the width of one animation frame centred on X, from the top of the screen
             // down to Y.
-            Rectangle rect = new Rectangle(
+            return new Rectangle(
                 this.X - texture[this.Type].Width / iFrameCount / 2, //center origin
                     0, // top of texture scaled correctly
                     texture[this.Type].Width / iFrameCount, // width
                     this.Y); // bottom        
-            return rect;
         }
         /// <summary>
         /// Clears all spawn flags and timers so a reused zone starts its schedule from zero.
