@@ -16,7 +16,7 @@ namespace JimmyVsZombies
     {
         public int CurrentFrame;
         public int Score;
-        public bool IsTExt;
+        public bool IsText;
         public float fElapsed;
         public int FrameHeight = 40;
         public int FrameWidth = 40;
@@ -38,7 +38,7 @@ namespace JimmyVsZombies
             IsActive = true;
             Alphapercent = 255;
             Str = "";
-            IsTExt = false;
+            IsText = false;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace JimmyVsZombies
             Str = StrToPrint;
             IsActive = true;
             Alphapercent = 255;
-            IsTExt = true;
+            IsText = true;
         }
 
         public void Reset()
@@ -62,7 +62,7 @@ namespace JimmyVsZombies
             Score = 0;
             IsActive = false;
             Str = "";
-            IsTExt = false;
+            IsText = false;
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace JimmyVsZombies
         {
             if (IsActive)
             {
-                if (IsTExt)
+                if (IsText)
                 {
                     // Shadow pass two pixels down-right, drawn first so the main text lands on
                     // top.

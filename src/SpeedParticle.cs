@@ -11,7 +11,7 @@ namespace JimmyVsZombies
         public int X;
         public int Y;
         public bool IsActive = false;
-        public int FrameCOunt = 8;
+        public int FrameCount = 8;
         public int CurrentFrame = 0;
         private float fTimer = 0f;
         public int AlphaMove = 255;
@@ -26,7 +26,7 @@ namespace JimmyVsZombies
         {
             // Frames are equal slices of one horizontal strip. For a 256 px wide texture with 8
             // frames, each slice is 32 px and frame 3 starts at x 96.
-            return new Rectangle((Texture1.Width / FrameCOunt) * CurrentFrame, 0, Texture1.Width / FrameCOunt, Texture1.Height);
+            return new Rectangle((Texture1.Width / FrameCount) * CurrentFrame, 0, Texture1.Width / FrameCount, Texture1.Height);
         }
 
         public void Activate(int x, int y)
@@ -67,7 +67,7 @@ namespace JimmyVsZombies
                 {
                     CurrentFrame++;
                     fTimer = 0f;
-                    // The limit is fixed at 7 and does not follow FrameCOunt.
+                    // The limit is fixed at 7 and does not follow FrameCount.
                     if (CurrentFrame > 7)
                     {
                         Reset();
@@ -80,7 +80,7 @@ namespace JimmyVsZombies
             if (IsActive)
             {
                 // The frame is rotated 90 degrees about its bottom centre.
-                sb.Draw(Texture1, new Vector2((X + CameraPositionX), Y), GetSourceRect(), new Color(255, 255, 255, AlphaMove), MathHelper.ToRadians(90), new Vector2(Texture1.Width / FrameCOunt / 2, Texture1.Height), 1, SpriteEffects.None, 0);
+                sb.Draw(Texture1, new Vector2((X + CameraPositionX), Y), GetSourceRect(), new Color(255, 255, 255, AlphaMove), MathHelper.ToRadians(90), new Vector2(Texture1.Width / FrameCount / 2, Texture1.Height), 1, SpriteEffects.None, 0);
             }
         }
     }
