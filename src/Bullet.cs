@@ -124,7 +124,7 @@ namespace JimmyVsZombies
         {
             if (this.IsActive)
             {
-                spriteBatch.Draw(this.texture1, new Vector2((float)(this.X + CameraPositionX), (float)this.Y), null, Color.White, 0f, new Vector2((float)(this.texture1.Width / 2), (float)(this.texture1.Height / 2)), 1f, this.spriteEffect, 0f);
+                spriteBatch.Draw(this.texture1, new Vector2(this.X + CameraPositionX, this.Y), null, Color.White, 0f, new Vector2(this.texture1.Width / 2, this.texture1.Height / 2), 1f, this.spriteEffect, 0f);
             }
         }
     }

@@ -231,7 +231,7 @@ namespace JimmyVsZombies
                 {
                     if (player[P].isZombie)
                     {
-                        if (player[P].Y < (float)GameHeight && player[P].gamePad != 5)
+                        if (player[P].Y < GameHeight && player[P].gamePad != 5)
                         {
                             player[P].Y += player[P].Speed;
                         }
@@ -671,7 +671,7 @@ namespace JimmyVsZombies
                 player[i].IsOnOccluder = false;
                 // Snaps the player centre so the collision box rests one pixel into the ground,
                 // keeping the floor intersection true on the next frame.
-                player[i].Y = (float)backgroundManager.CurrentBackground.Y - (float)(player[i].CollisionBox().Height / 2) + 1f;
+                player[i].Y = backgroundManager.CurrentBackground.Y - player[i].CollisionBox().Height / 2 + 1f;
                 return true;
             }
             else if (isPlayerOnOccluder(i))
@@ -739,7 +739,7 @@ namespace JimmyVsZombies
             if (UserUtilities.Intersects(player[i].landMine[j].CollisionBoxPhysic(), backgroundManager.CurrentBackground.GameAreaBox()))
             {
                 player[i].landMine[j].IsOnFloor = true;
-                player[i].landMine[j].Y = (float)backgroundManager.CurrentBackground.Y - (float)(player[i].landMine[j].CollisionBoxPhysic().Height / 2) + 1f;
+                player[i].landMine[j].Y = backgroundManager.CurrentBackground.Y - player[i].landMine[j].CollisionBoxPhysic().Height / 2 + 1f;
                 return true;
             }
             else if (isLandMineOnOccluder(i, j))
@@ -776,7 +776,7 @@ namespace JimmyVsZombies
             if (UserUtilities.Intersects(player[i].turret[j].CollisionBox(), backgroundManager.CurrentBackground.GameAreaBox()))
             {
                 player[i].turret[j].IsOnFloor = true;
-                player[i].turret[j].Y = (float)backgroundManager.CurrentBackground.Y - (float)(player[i].turret[j].CollisionBox().Height / 2) + 1f;
+                player[i].turret[j].Y = backgroundManager.CurrentBackground.Y - player[i].turret[j].CollisionBox().Height / 2 + 1f;
                 return true;
             }
             else if (isTurretOnOccluder(i, j))
@@ -832,11 +832,11 @@ namespace JimmyVsZombies
                     // others are placed with their centre half a box height above it.
                     if (occludersAndEnemies[i].EnemyType != 0 && occludersAndEnemies[i].EnemyType != 12)
                     {
-                        occludersAndEnemies[i].Y = (float)backgroundManager.CurrentBackground.Y - (float)(occludersAndEnemies[i].CollisionBox().Height / 2) + 1f;
+                        occludersAndEnemies[i].Y = backgroundManager.CurrentBackground.Y - occludersAndEnemies[i].CollisionBox().Height / 2 + 1f;
                     }
                     else
                     {
-                        occludersAndEnemies[i].Y = (float)backgroundManager.CurrentBackground.Y + 1f;
+                        occludersAndEnemies[i].Y = backgroundManager.CurrentBackground.Y + 1f;
                     }
                     return true;
                 }

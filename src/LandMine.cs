@@ -29,8 +29,8 @@ namespace JimmyVsZombies
             this.IsActive = true;
             this.IsOnFloor = false;
             this.IsOnOccluder = false;
-            this.X = (float)X;
-            this.Y = (float)Y;
+            this.X = X;
+            this.Y = Y;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace JimmyVsZombies
         {
             if (this.IsActive)
             {
-                spriteBatch.Draw(this.texture1, new Vector2(this.X + (float)CameraPositionX, this.Y), null, Color.White, 0f, new Vector2((float)(this.texture1.Width / 2), (float)(this.texture1.Height / 2)), 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.texture1, new Vector2(this.X + CameraPositionX, this.Y), null, Color.White, 0f, new Vector2(this.texture1.Width / 2, this.texture1.Height / 2), 1f, SpriteEffects.None, 0f);
             }
         }
 

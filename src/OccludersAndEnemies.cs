@@ -566,7 +566,7 @@ namespace JimmyVsZombies
                     if (Alpha > 0)
                     {
                         spriteBatch.Draw(ArrowDown, new Vector2(((int)X) + CameraPositionX + (texture.Width / 2), ((int)Y) - ArrowDown.Height - ArrowMover),
-                                        new Rectangle?(new Rectangle(0, 0, ArrowDown.Width, ArrowDown.Height)), new Color(160, 160, 160, 80),
+                                        new Rectangle(0, 0, ArrowDown.Width, ArrowDown.Height), new Color(160, 160, 160, 80),
                                         MathHelper.ToRadians(0), new Vector2(ArrowDown.Width / 2, ArrowDown.Height / 2), 0.75f, SpriteEffects.None, 0);
                         
                         // The hint scale is 1 - Alpha / 255, so the text grows from nothing to
@@ -585,7 +585,7 @@ namespace JimmyVsZombies
                     if (Alpha > 0)
                     {
                         spriteBatch.Draw(ArrowDown, new Vector2(((int)X) + CameraPositionX, ((int)Y) - ArrowDown.Height - ArrowMover),
-                                       new Rectangle?(new Rectangle(0, 0, ArrowDown.Width, ArrowDown.Height)), new Color(160, 160, 160, 80),
+                                       new Rectangle(0, 0, ArrowDown.Width, ArrowDown.Height), new Color(160, 160, 160, 80),
                                        MathHelper.ToRadians(0), new Vector2(ArrowDown.Width / 2, ArrowDown.Height / 2), 0.75f, SpriteEffects.None, 0);
                         
                         spriteBatch.DrawString(spriteFontBlue, "Protect Me !", new Vector2((X) + CameraPositionX, (Y) - ArrowMover / 2 - ArrowDown.Height), new Color((int)Alpha, (int)Alpha, (int)Alpha, (int)Alpha), 0f,

@@ -576,10 +576,10 @@ namespace JimmyVsZombies
         /// </summary>
         public void PlainDraw(SpriteBatch spriteBatch, GameTime gameTime, GameManager gameManager, int CameraPositionX)
         {
-            Vector2 position = new Vector2(this.X + (float)CameraPositionX, this.Y);
+            Vector2 position = new Vector2(this.X + CameraPositionX, this.Y);
             if (this.isZombie)
             {
-                spriteBatch.Draw(this.t2dZombieSight, position, null, this.NoSpawn ? Color.Red : Color.White, 0f, new Vector2((float)(this.t2dZombieSight.Width / 2), (float)(this.t2dZombieSight.Height / 2)), 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.t2dZombieSight, position, null, this.NoSpawn ? Color.Red : Color.White, 0f, new Vector2(this.t2dZombieSight.Width / 2, this.t2dZombieSight.Height / 2), 1f, SpriteEffects.None, 0f);
                 return;
             }
 
@@ -593,19 +593,19 @@ namespace JimmyVsZombies
                 cTinting = new Color(60, 60, 60, 60);
             }
 
-            Vector2 origin = new Vector2((float)(this.FrameWidth / 2), (float)(this.FrameHeight / 2));
+            Vector2 origin = new Vector2(this.FrameWidth / 2, this.FrameHeight / 2);
             Texture2D vehicle = this.Vehicle();
             if (vehicle != null)
             {
                 // The character sits in the vehicle: its head above the car's roof, lower in the chair.
                 int vehicleFrameWidth = vehicle.Width / 2;
                 int seat = this.IsCar ? vehicle.Height / 2 : vehicle.Height / 4;
-                spriteBatch.Draw(this.texture1, new Vector2(position.X, position.Y - (float)seat), new Rectangle?(new Rectangle(0, 0, this.FrameWidth, this.FrameHeight)), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
-                spriteBatch.Draw(vehicle, position, new Rectangle?(new Rectangle(vehicleFrameWidth * this.VehicleFrame, 0, vehicleFrameWidth, vehicle.Height)), cTinting, 0f, new Vector2((float)(vehicleFrameWidth / 2), (float)(vehicle.Height / 2)), 1f, this.spriteEffect, 0f);
+                spriteBatch.Draw(this.texture1, new Vector2(position.X, position.Y - seat), new Rectangle(0, 0, this.FrameWidth, this.FrameHeight), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
+                spriteBatch.Draw(vehicle, position, new Rectangle(vehicleFrameWidth * this.VehicleFrame, 0, vehicleFrameWidth, vehicle.Height), cTinting, 0f, new Vector2(vehicleFrameWidth / 2, vehicle.Height / 2), 1f, this.spriteEffect, 0f);
             }
             else
             {
-                spriteBatch.Draw(this.texture1, position, new Rectangle?(this.GetSourceRect()), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
+                spriteBatch.Draw(this.texture1, position, this.GetSourceRect(), cTinting, 0f, origin, 1f, this.spriteEffect, 0f);
             }
 
             for (int i = 0; i < this.bullets.Length; i++)

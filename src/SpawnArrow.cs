@@ -38,8 +38,8 @@ namespace JimmyVsZombies
         {
             this.IsActive = true;
             this.MoveCounter = 0;
-            this.X = (float)X;
-            this.Y = (float)Y;
+            this.X = X;
+            this.Y = Y;
             this.FrameWidth = 64;
             this.FrameHeight = 64;
             this.ArrowMover = 0;
@@ -61,7 +61,7 @@ namespace JimmyVsZombies
             {
                 // Drawn above the point by the texture height, raised further by the current bob
                 // offset.
-                spriteBatch.Draw(this.ArrowDown, new Vector2((float)((int)this.X + CameraPositionX), (float)((int)this.Y - this.ArrowDown.Height - this.ArrowMover)), new Rectangle?(new Rectangle(0, 0, this.ArrowDown.Width, this.ArrowDown.Height)), Color.White, MathHelper.ToRadians(0f), new Vector2((float)(this.ArrowDown.Width / 2), (float)(this.ArrowDown.Height / 2)), 1f, SpriteEffects.None, 0f);
+                spriteBatch.Draw(this.ArrowDown, new Vector2((int)this.X + CameraPositionX, (int)this.Y - this.ArrowDown.Height - this.ArrowMover), new Rectangle(0, 0, this.ArrowDown.Width, this.ArrowDown.Height), Color.White, MathHelper.ToRadians(0f), new Vector2(this.ArrowDown.Width / 2, this.ArrowDown.Height / 2), 1f, SpriteEffects.None, 0f);
             }
         }
 
@@ -74,8 +74,8 @@ namespace JimmyVsZombies
             {
                 this.elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
                 this.fAnimationTimer += this.elapsed;
-                this.X = (float)X;
-                this.Y = (float)Y;
+                this.X = X;
+                this.Y = Y;
                 // The offset swings between -5 and 5 one pixel per update, regardless of elapsed
                 // time; a full swing is 20 updates.
                 if (this.ArrowMover == 5)

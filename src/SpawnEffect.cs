@@ -131,11 +131,11 @@ namespace JimmyVsZombies
             {
                 if (Type == 2)
                 {
-                    spriteBatch.Draw(texture[Type], new Vector2(this.X + CameraPositionX, this.Y), new Rectangle?(GetSourceRect(Type)), Color.White, 0f, new Vector2(texture[Type].Width / iFrameCount / 2, texture[Type].Height / 2), 1, SpriteEffects.None, 0f);
+                    spriteBatch.Draw(texture[Type], new Vector2(this.X + CameraPositionX, this.Y), GetSourceRect(Type), Color.White, 0f, new Vector2(texture[Type].Width / iFrameCount / 2, texture[Type].Height / 2), 1, SpriteEffects.None, 0f);
                 }
                 else
                 {
-                    spriteBatch.Draw(texture[Type], new Vector2(this.X + CameraPositionX - texture[Type].Width / iFrameCount / 2, 0), new Rectangle?(GetSourceRect(Type)), Color.White);
+                    spriteBatch.Draw(texture[Type], new Vector2(this.X + CameraPositionX - texture[Type].Width / iFrameCount / 2, 0), GetSourceRect(Type), Color.White);
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace JimmyVsZombies
         {
             if (isActive && Type == 1)
             {
-                spriteBatch.Draw(texture[Type], new Vector2(this.X + CameraPositionX - texture[Type].Width / iFrameCount / 2, 0), new Rectangle?(GetSourceRect(Type)), new Color(120, 120, 120, 120));
+                spriteBatch.Draw(texture[Type], new Vector2(this.X + CameraPositionX - texture[Type].Width / iFrameCount / 2, 0), GetSourceRect(Type), new Color(120, 120, 120, 120));
             }
         }
     }

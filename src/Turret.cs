@@ -62,8 +62,8 @@ namespace JimmyVsZombies
             this.isShooting = false;
             this.IsOnOccluder = false;
             this.IsTouchingOccluder = false;
-            this.X = (float)X;
-            this.Y = (float)Y;
+            this.X = X;
+            this.Y = Y;
             this.directionX = dirX;
             // The sprite art faces left, so only a right-facing turret (any dirX but -1) is
             // flipped.
@@ -106,7 +106,7 @@ namespace JimmyVsZombies
         {
             if (this.IsActive)
             {
-                spriteBatch.Draw(this.texture1, new Vector2(this.X + (float)CameraPositionX, this.Y), new Rectangle?(this.GetSourceRect()), this.cTinting, MathHelper.ToRadians(0f), new Vector2((float)(this.FrameWidth / 2), (float)(this.FrameHeight / 2)), 1f, this.spriteEffect, 0f);
+                spriteBatch.Draw(this.texture1, new Vector2(this.X + CameraPositionX, this.Y), this.GetSourceRect(), this.cTinting, MathHelper.ToRadians(0f), new Vector2(this.FrameWidth / 2, this.FrameHeight / 2), 1f, this.spriteEffect, 0f);
                 spriteBatch.Draw(this.LifeMeter, new Rectangle((int)this.X + CameraPositionX - this.LifeMeter.Width / 2, (int)this.Y - this.texture1.Height / 2 - this.LifeMeter.Height * 2, this.LifeMeter.Width, this.LifeMeter.Height), Color.White);
                 // Bar width is meter width scaled by Life/MaxLife in integer maths, multiplied
                 // first so it doesn't truncate to zero: 100 * 325 / 650 = 50 pixels.
