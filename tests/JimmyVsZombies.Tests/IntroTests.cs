@@ -4,11 +4,11 @@ using Xunit;
 namespace JimmyVsZombies.Tests
 {
     [Collection("Game")]
-    public class JobTests
+    public class IntroTests
     {
         GameFixture f;
 
-        public JobTests(GameFixture fixture)
+        public IntroTests(GameFixture fixture)
         {
             f = fixture;
         }

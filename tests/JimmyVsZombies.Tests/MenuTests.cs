@@ -8,12 +8,12 @@ using Xunit;
 namespace JimmyVsZombies.Tests
 {
     [Collection("Game")]
-    public class MenuJobTests
+    public class MenuTests
     {
         GameFixture f;
         GameState s;
 
-        public MenuJobTests(GameFixture fixture)
+        public MenuTests(GameFixture fixture)
         {
             f = fixture;
             s = f.GameState;
